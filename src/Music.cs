@@ -15,6 +15,7 @@ public class Music : MonoBehaviour
     private static bool isOriginalMusic = true;
 
     public AudioSource[] backgroundMusic;
+    public enum BackgroundMusicNames { MAIN_MENU = 0, WAITING_FOR_FISH = 1, FISH_ON_HOOK = 2 } // indexes into backgroundMusic
     public AudioSource mainMenu;
     public AudioSource waitingForFish;
     public AudioSource fishOnHook;
