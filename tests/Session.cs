@@ -71,4 +71,24 @@ namespace Fishing.Tests
             try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
     }
+
+    /// <summary>A bare engine, no scenes, in its own empty persistentDataPath, for driving the
+    /// game's components one by one; a test class derives from it to get a fresh one per test.</summary>
+    public abstract class Bench : IDisposable
+    {
+        public static readonly string DataDir = Path.Combine(AppContext.BaseDirectory, "Data");
+        public readonly string DataPath = Path.Combine(Path.GetTempPath(), "fishing-tests", Guid.NewGuid().ToString("N"));
+
+        protected Bench()
+        {
+            Engine.Reset();
+            Environment.SetEnvironmentVariable(Application.DataPathSetting, DataPath);
+        }
+
+        public void Dispose()
+        {
+            Engine.Quit();
+            try { Directory.Delete(DataPath, true); } catch (IOException) { }
+        }
+    }
 }
