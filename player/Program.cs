@@ -196,7 +196,10 @@ namespace FishingPlayer
                         sb.Append(" at ").Append(go.transform.position);
                         break;
                     case Renderer r when r.sharedMaterial != null && r.sharedMaterial.mainTexture != null:
-                        sb.Append(" [texture ").Append(r.sharedMaterial.mainTexture.name).Append(']');
+                        sb.Append(" [texture ").Append(r.sharedMaterial.mainTexture.name);
+                        Vector2 offset = r.sharedMaterial.mainTextureOffset;
+                        if (offset.x != 0f || offset.y != 0f) sb.AppendFormat(CultureInfo.InvariantCulture, ", offset ({0:0.##}, {1:0.##})", offset.x, offset.y);
+                        sb.Append(']');
                         break;
                 }
             }

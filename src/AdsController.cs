@@ -7,6 +7,11 @@ public class AdsController : MonoBehaviour
     private int fightFinishedCount = 0;
     private string gameId = "YOUR_UNITY_ADS_GAME_ID";
 
+    private void Start()
+    {
+        InitialiseAd();
+    }
+
     public void InitialiseAd()
     {
         // The second argument is the test-mode flag, so this initialises for live ads.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Returns from the gameplay panel to the main menu and sets flags telling the main menu which map
@@ -64,6 +65,7 @@ public class BackToMainMenu : MonoBehaviour
     {
         // Read and cleared by MainMenuController.Awake.
         GeneralInformationHolder.forceToWorldMap = true;
+        SceneManager.LoadScene("MainMenu");
     } // BackToMainMenu_ForceWorldMap()
 
 
@@ -73,5 +75,6 @@ public class BackToMainMenu : MonoBehaviour
     {
         // Read and cleared by MainMenuController.Awake when the world map flag is not set.
         GeneralInformationHolder.forceToWorldMapLocalMap = true;
+        SceneManager.LoadScene("MainMenu");
     } // BackToMainMenu_ForceWorldMapLocalMap()
 } // BackToMainMenu class

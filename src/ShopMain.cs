@@ -20,12 +20,10 @@ public class ShopMain : MonoBehaviour
 
 
 
-    /// <summary>
-    /// Empty, so InitializeShop is never called from here and the name, vendor image and message
-    /// are not refreshed on enable.
-    /// </summary>
+    // show this island's shop name, vendor image and message each time the shop opens
     private void OnEnable()
     {
+        InitializeShop();
     }
 
 

@@ -79,7 +79,7 @@ namespace UnityEngine
         /// <summary>Loads the first scene of the build, as the player does at launch.</summary>
         public static void LoadFirstScene(string name)
         {
-            activeScene = LoadScene(name);
+            LoadScene(name);
         }
 
         public static int FrameCount { get { return frameCount; } }
@@ -489,6 +489,7 @@ namespace UnityEngine
             try { build(); }
             finally { buildingScene = null; }
             s.loaded = true;
+            if (activeScene == null) activeScene = s;
             foreach (GameObject root in s.roots.ToArray())
                 if (!root.destroyed) Activate(root);
             return s;
@@ -548,7 +549,8 @@ namespace UnityEngine
                 pendingSingleLoad = null;
                 foreach (SceneData s in scenes.ToArray()) UnloadScene(s);
                 asyncOps.Clear();
-                activeScene = LoadScene(name);
+                activeScene = null;
+                LoadScene(name);
             }
             deltaTime = FixedStep;
             time += deltaTime;
@@ -573,6 +575,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours)
                 if (mb.IsAlive && mb.started && mb.isActiveAndEnabled) Call(mb, "LateUpdate");
             StepLoads();
+            GUI.lastLabel = null;
             foreach (MonoBehaviour mb in LiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
                 if (mb.IsAlive && mb.isActiveAndEnabled) Call(mb, "OnGUI");
             ResumeCoroutines(true);
