@@ -104,7 +104,7 @@ namespace FishingPlayer
             int k = 0;
             int hash = arg.LastIndexOf('#');
             if (hash > 0 && int.TryParse(arg.Substring(hash + 1), out k)) arg = arg.Substring(0, hash).Trim();
-            List<GameObject> matches = Engine.DrawOrder().Where(g => g.activeInHierarchy && Matches(g, arg)).ToList();
+            List<GameObject> matches = Engine.DrawOrder().Where(g => g.activeInHierarchy && (Matches(g, arg) || Shows(g, arg))).ToList();
             if (matches.Count == 0) { error = "nothing active named " + arg; return null; }
             if (k > matches.Count) { error = "only " + matches.Count + " active named " + arg; return null; }
             return k > 0 ? matches[k - 1] : matches[matches.Count - 1];
@@ -120,6 +120,14 @@ namespace FishingPlayer
                 t = t.parent;
             }
             return true;
+        }
+
+        /// <summary>A button whose label or picture shows the text: a user taps what they see.</summary>
+        static bool Shows(GameObject go, string text)
+        {
+            Image picture = go.GetComponent<Image>();
+            return go.GetComponent<Button>() != null && (go.GetComponentsInChildren<Text>().Any(t => t.enabled && t.text == text)
+                || picture != null && picture.sprite != null && (picture.sprite.name == text || picture.sprite.name.StartsWith(text + " (")));
         }
 
         static string Tap(GameObject go)

@@ -216,5 +216,6 @@ public class ChangeMapLocal : MonoBehaviour
     public void SetSelectedFishingLevel(int newSelectedFishingLevelIndex)
     {
         selectedFishingLevelIndex = newSelectedFishingLevelIndex;
+        StartCoroutine(ChangeLocalFishingPosition());
     } // SetSelectedFishingLevel()
 } // ChangeMapLocal class

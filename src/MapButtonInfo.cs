@@ -115,6 +115,7 @@ public class MapButtonInfo : MonoBehaviour
                 GeneralInformationHolder.currentWorldMapLocalMapIndex = worldMapLocalMapIndex;
 
                 // this time with the world map index also
+                uIMapController.DeleteOldButtons();
                 uIMapController.GenerateLocalMap(worldMapIndex, worldMapLocalMapIndex);
 
 

@@ -227,24 +227,40 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
 
-    public class AudioSource : Behaviour
+    /// <summary>Plays nothing aloud: a looping source plays until stopped, another one for its
+    /// clip's length (a second where it has no clip).</summary>
+    public class AudioSource : Behaviour, ITicking
     {
         [SerializeField] float m_Volume = 1f;
         public AudioClip clip;
         public bool loop;
         public bool playOnAwake;
+        float played;
 
         public bool isPlaying { get; private set; }
 
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
 
-        public void Play() { isPlaying = true; }
+        public void Play()
+        {
+            isPlaying = true;
+            played = 0f;
+        }
 
         public void Stop() { isPlaying = false; }
 
         public void Pause() { isPlaying = false; }
+
+        void ITicking.Tick(float deltaTime)
+        {
+            played += deltaTime;
+            if (isPlaying && !loop && played >= (clip != null ? clip.length : 1f)) isPlaying = false;
+        }
     }
 
     public class Camera : Behaviour { }
