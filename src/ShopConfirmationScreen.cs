@@ -37,10 +37,12 @@ public class ShopConfirmationScreen : MonoBehaviour
     // set up the screen
     public void SetupScreen(bool cancelButtonIsActive, bool okButtonIsActive, string newCancelButtonText, string newOkButtonText, string newNameText, string newMessageText, string newDescriptionText, Sprite newImage, UnityAction okButtonAction)
     {
-        // set the button
+        // set the buttons
+        cancelButtonObject.SetActive(cancelButtonIsActive);
         okButtonObject.SetActive(okButtonIsActive);
 
-        // set the button text
+        // set the button texts
+        cancelButtonText.text = newCancelButtonText;
         okButtonText.text = newOkButtonText;
 
 
