@@ -25,8 +25,37 @@ namespace Fishing.Tests
         public void MapsOpenByTheirCriteria(string owned, string locked)
         {
             Assets.Load(DataDir);
+            Assert.Equal(locked, LockedMaps(owned));
+        }
+
+        /// <summary>The rules the data does not use: Sunny Isle needing a map (Lava Shore) that the
+        /// check decides later, so only the backward pass opens it; the world map needing a licence
+        /// and Lava Shore needing the world map; Misty Isle marked unlocked in the database, its
+        /// licence missing.</summary>
+        [Fact]
+        public void RulesTheDataDoesNotUseOpenMapsToo()
+        {
+            Assets.Load(DataDir);
+            WorldMaps world = Assets.Get<ChaptersDatabaseSO>().worldMaps[0];
+            List<WorldMapLocalMaps> islands = world.worldMapLocalMaps;
+            islands[0].unlockCriteria = criteria.map;
+            islands[0].requiredWorldMapLocalMapIndexes = new List<int> { 10 };
+            world.isUnlocked = false;
+            world.unlockCriteria = criteria.fishingLicense;
+            world.requiredFishingLicenseIndexes = new List<int> { 3 };
+            islands[2].localMaps[0].unlockCriteria = criteria.map;
+            islands[2].localMaps[0].requiredLocalMapIndexes = new List<int> { 0 };
+            islands[1].isUnlocked = true;
+
+            Assert.Equal("Coral Archipelago,Sunny Isle,Coral Reef,Hidden Lagoon,Misty Cliffs,Sunken Wreck,Volcano Isle,Lava Shore,Steam Vents,Fire Trench", LockedMaps(""));
+            Assert.Equal("Coral Reef,Hidden Lagoon,Misty Cliffs,Sunken Wreck,Volcano Isle,Steam Vents", LockedMaps("licence 2 0"));
+        }
+
+        /// <summary>The maps still locked after the map panel's check, with these items owned.</summary>
+        string LockedMaps(string owned)
+        {
             Inventory inventory = new GameObject("Inventory").AddComponent<Inventory>();
-            foreach (string[] item in owned.Split(',').Select(i => i.Split(' ')))
+            foreach (string[] item in owned.Split(',', System.StringSplitOptions.RemoveEmptyEntries).Select(i => i.Split(' ')))
                 if (item[0] == "boat") inventory.AddBoat(int.Parse(item[1]), int.Parse(item[2]));
                 else inventory.AddFishingLicense(int.Parse(item[1]), int.Parse(item[2]));
             UIMapController map = new GameObject("Map").AddComponent<UIMapController>();
@@ -46,7 +75,7 @@ namespace Fishing.Tests
                 m.localMapIndex != -1 ? !status[m.worldMapIndex].worldMapLocalMapsUnlockStatus[m.worldMapLocalMapIndex].localMapsUnlockStatus[m.localMapIndex].isUnlocked
                 : m.worldMapLocalMapIndex != -1 ? !status[m.worldMapIndex].worldMapLocalMapsUnlockStatus[m.worldMapLocalMapIndex].isUnlocked
                 : !status[m.worldMapIndex].isUnlocked).Select(m => m.mapName);
-            Assert.Equal(locked, string.Join(",", lockedNow));
+            return string.Join(",", lockedNow);
         }
     }
 }
