@@ -51,7 +51,7 @@ namespace FishingPlayer
         /// <summary>A renderer on go whose material shows a blank texture of that name.</summary>
         static Renderer Model(GameObject go, string texture)
         {
-            MeshRenderer renderer = go.AddComponent<MeshRenderer>();
+            Renderer renderer = go.AddComponent<Renderer>();
             renderer.sharedMaterial = new Material { name = texture, mainTexture = new Texture { name = texture } };
             return renderer;
         }
@@ -107,7 +107,7 @@ namespace FishingPlayer
             parts.baitDatabaseSO = Assets.Get<BaitDatabaseSO>();
             parts.bobberDatabaseSO = Assets.Get<BobberDatabaseSO>();
             parts.reelDatabaseSO = Assets.Get<ReelDatabaseSO>();
-            parts.rodRenderer = rodObj.AddComponent<MeshRenderer>();
+            parts.rodRenderer = rodObj.AddComponent<Renderer>();
             parts.reelPosition = Build.Obj("ReelPosition", rodObj);
             parts.fishingLineLastBone = Build.Obj("FishingLineLastBone", rodObj, true, "FishingLineLastBone");
 

@@ -206,7 +206,7 @@ namespace FishingPlayer
             for (int k = 0; k < zones; k++)
             {
                 GameObject zone = Build.Obj("FishingZone" + k, all);
-                zone.AddComponent<MeshRenderer>().sharedMaterial = new Material { mainTexture = new Texture { name = "Fishing zone " + k } };
+                zone.AddComponent<Renderer>().sharedMaterial = new Material { mainTexture = new Texture { name = "Fishing zone " + k } };
                 zone.transform.position = new Vector3((k - (zones - 1) / 2f) * 15f, 0f, 20f);
                 SelectLocalFishingLevel select = zone.AddComponent<SelectLocalFishingLevel>();
                 select.changeMapLocal = change;

@@ -31,7 +31,7 @@ namespace FishingPlayer
         public static void Build(GameObject canvas)
         {
             click = canvas.GetComponent<MusicClick>();
-            GameObject[] roots = canvas.sceneOf.GetRootGameObjects();
+            GameObject[] roots = canvas.scene.GetRootGameObjects();
             Inventory inventory = Find<Inventory>(roots);
             UITutorialPerScreen tutorials = Find<UITutorialPerScreen>(roots);
             UIMapController map = Find<UIMapController>(roots);

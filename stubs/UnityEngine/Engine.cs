@@ -96,13 +96,13 @@ namespace UnityEngine
                 scenes.Add(s);
                 activeScene = s;
             }
-            go.scene = new Scene(s);
+            go.sceneHandle = new Scene(s);
             s.roots.Add(go);
         }
 
         internal static bool IsLive(GameObject go)
         {
-            SceneData s = go.scene.data;
+            SceneData s = go.sceneHandle.data;
             return s != null && s.loaded;
         }
 
@@ -149,17 +149,17 @@ namespace UnityEngine
             GameObject go = t.gameObject;
             bool wasActive = go.activeInHierarchy;
             if (t.parentValue != null) t.parentValue.children.Remove(t);
-            else if (go.scene.data != null) go.scene.data.roots.Remove(go);
+            else if (go.sceneHandle.data != null) go.sceneHandle.data.roots.Remove(go);
             t.parentValue = newParent;
             if (newParent != null)
             {
                 newParent.children.Add(t);
-                SetSceneOfTree(go, newParent.gameObject.scene, newParent.gameObject.isAsset);
+                SetSceneOfTree(go, newParent.gameObject.sceneHandle, newParent.gameObject.isAsset);
             }
             else if (!go.isAsset)
             {
-                if (go.scene.data == null) go.scene = new Scene(activeScene);
-                go.scene.data.roots.Add(go);
+                if (go.sceneHandle.data == null) go.sceneHandle = new Scene(activeScene);
+                go.sceneHandle.data.roots.Add(go);
             }
             bool isActive = go.activeInHierarchy;
             if (!wasActive && isActive) ActivateTree(go);
@@ -168,7 +168,7 @@ namespace UnityEngine
 
         static void SetSceneOfTree(GameObject go, Scene s, bool isAsset)
         {
-            foreach (GameObject g in Tree(go)) { g.scene = s; g.isAsset = isAsset; }
+            foreach (GameObject g in Tree(go)) { g.sceneHandle = s; g.isAsset = isAsset; }
         }
 
         internal static void ReplaceTransform(GameObject go, Transform replacement)
@@ -189,7 +189,7 @@ namespace UnityEngine
         internal static void DontDestroyOnLoad(GameObject go)
         {
             GameObject root = go.transform.root.gameObject;
-            if (root.scene.data != null) root.scene.data.roots.Remove(root);
+            if (root.sceneHandle.data != null) root.sceneHandle.data.roots.Remove(root);
             ddol.roots.Add(root);
             SetSceneOfTree(root, new Scene(ddol), false);
         }
@@ -290,7 +290,7 @@ namespace UnityEngine
                 }
                 Transform t = go.transform;
                 if (t.parentValue != null) t.parentValue.children.Remove(t);
-                else if (go.scene.data != null) go.scene.data.roots.Remove(go);
+                else if (go.sceneHandle.data != null) go.sceneHandle.data.roots.Remove(go);
             }
             else if (obj is Component c)
             {
@@ -472,11 +472,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == (object)owner && i.method == method);
-        }
-
         // ---- scenes ----
 
         static SceneData LoadScene(string name)
@@ -621,7 +616,7 @@ namespace UnityEngine
             root.transform.m_LocalPosition = position;
             root.transform.m_LocalRotation = rotation;
             Register(root);
-            SetSceneOfTree(root, root.scene, root.isAsset);
+            SetSceneOfTree(root, root.sceneHandle, root.isAsset);
             if (!root.isAsset) Activate(root);
             return (T)map[original];
         }
@@ -764,8 +759,6 @@ namespace UnityEngine
 
         public bool isLoaded { get { return data != null && data.loaded; } }
 
-        public bool IsValid() { return data != null; }
-
         public GameObject[] GetRootGameObjects() { return data == null ? new GameObject[0] : data.roots.ToArray(); }
     }
 }
@@ -804,8 +797,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static Scene GetSceneByName(string name) { return new Scene(Engine.FindScene(name)); }
-
-        public static Scene GetActiveScene() { return new Scene(Engine.activeScene); }
 
         public static bool SetActiveScene(Scene scene)
         {

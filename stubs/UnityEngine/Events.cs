@@ -7,8 +7,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
     public abstract class UnityEventBase
     {
         internal class PersistentCall
@@ -25,8 +23,6 @@ namespace UnityEngine.Events
         {
             persistentCalls.Add(new PersistentCall { target = target, method = method, arguments = arguments });
         }
-
-        public int GetPersistentEventCount() { return persistentCalls.Count; }
 
         public abstract void RemoveAllListeners();
 
@@ -57,8 +53,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-
         public override void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke()
@@ -67,28 +61,6 @@ namespace UnityEngine.Events
             foreach (UnityAction call in listeners.ToArray())
             {
                 try { call(); }
-                catch (System.Exception e) { Engine.LogException(e); }
-            }
-        }
-    }
-
-    [System.Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-
-        public override void RemoveAllListeners() { listeners.Clear(); }
-
-        public void Invoke(T0 arg0)
-        {
-            InvokePersistent();
-            foreach (UnityAction<T0> call in listeners.ToArray())
-            {
-                try { call(arg0); }
                 catch (System.Exception e) { Engine.LogException(e); }
             }
         }

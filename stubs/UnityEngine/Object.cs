@@ -19,12 +19,6 @@ namespace UnityEngine
         public int order;
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public class RequireComponent : Attribute
-    {
-        public RequireComponent(Type type) { }
-    }
-
     public class Object
     {
         public string name;
@@ -72,33 +66,16 @@ namespace UnityEngine
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) Engine.DontDestroyOnLoad(go);
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Engine.LiveObjects())
-                if (go.activeInHierarchy)
-                {
-                    T c = go.GetComponent<T>();
-                    if (c != null) return c;
-                }
-            return null;
-        }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new()
-        {
-            return new T { name = typeof(T).Name };
-        }
-    }
+    public class ScriptableObject : Object { }
 
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
         internal bool awoken;
-        internal Scene scene;
+        internal Scene sceneHandle;
         internal bool isAsset;
         public string tag = "Untagged";
 
@@ -133,7 +110,7 @@ namespace UnityEngine
             }
         }
 
-        public Scene sceneOf { get { return scene; } }
+        public Scene scene { get { return sceneHandle; } }
 
         public void SetActive(bool value)
         {
@@ -206,16 +183,6 @@ namespace UnityEngine
             return transform.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
         public void SendMessage(string methodName)
         {
             foreach (Component c in components.ToArray())
@@ -246,11 +213,6 @@ namespace UnityEngine
                 if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.LiveObjects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
-        }
     }
 
     public class Component : Object
@@ -275,9 +237,6 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
-        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
     }
 
     public class Behaviour : Component
@@ -307,18 +266,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(this, routine); }
-
-        public void StopAllCoroutines() { Engine.StopCoroutine(this, null); }
-
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
-
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

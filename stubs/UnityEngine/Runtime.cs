@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float deltaTime { get { return Engine.deltaTime; } }
         public static float unscaledDeltaTime { get { return Engine.deltaTime; } }
         public static float time { get { return Engine.time; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public enum KeyCode { None = 0, Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
@@ -45,7 +44,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Log.WriteLine(message); }
-        public static void LogWarning(object message) { Engine.Log.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Engine.Log.WriteLine("Error: " + message); }
     }
 
@@ -178,8 +176,6 @@ namespace UnityEngine
         public Texture() { name = "Texture"; }
     }
 
-    public class Texture2D : Texture { }
-
     public class Material : Object
     {
         public Texture mainTexture;
@@ -225,8 +221,6 @@ namespace UnityEngine
         }
     }
 
-    public class MeshRenderer : Renderer { }
-
     public class AudioClip : Object
     {
         public float length = 1f;
@@ -239,7 +233,6 @@ namespace UnityEngine
         [SerializeField] float m_Volume = 1f;
         public AudioClip clip;
         public bool loop;
-        public bool playOnAwake;
         float played;
 
         public bool isPlaying { get; private set; }
@@ -253,8 +246,6 @@ namespace UnityEngine
         }
 
         public void Stop() { isPlaying = false; }
-
-        public void Pause() { isPlaying = false; }
 
         void ITicking.Tick(float deltaTime)
         {
@@ -279,7 +270,6 @@ namespace UnityEngine
         readonly Dictionary<string, State> states = new Dictionary<string, State>();
         readonly Dictionary<string, string> transitions = new Dictionary<string, string>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly HashSet<string> triggers = new HashSet<string>();
         public string defaultState;
         float stateTime;
 
@@ -300,17 +290,10 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { floats[name] = value; }
 
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
-
         public void SetTrigger(string name)
         {
             if (transitions.TryGetValue(name, out string to)) Enter(to);
-            else triggers.Add(name);
         }
-
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-
-        public void Play(string state) { Enter(state); }
 
         public void CrossFade(string stateName, float normalizedTransitionDuration) { Enter(stateName); }
 
@@ -349,8 +332,6 @@ namespace UnityEngine.AI
         public bool isStopped;
         Vector3 target;
         bool hasPath;
-
-        public Vector3 destination { get { return target; } set { SetDestination(value); } }
 
         public bool SetDestination(Vector3 position)
         {

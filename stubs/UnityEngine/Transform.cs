@@ -1,11 +1,10 @@
 // Stand-in for Unity's Transform and RectTransform: the hierarchy (parent, children, Find by name
 // or path, inactive children included) and position, rotation and scale in local and world space.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentValue;
         internal readonly List<Transform> children = new List<Transform>();
@@ -21,11 +20,7 @@ namespace UnityEngine
 
         public Transform root { get { return parentValue == null ? this : parentValue.root; } }
 
-        public int childCount { get { return children.Count; } }
-
         public Transform GetChild(int index) { return children[index]; }
-
-        public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
 
         public void SetAsLastSibling()
         {
@@ -33,8 +28,6 @@ namespace UnityEngine
             parentValue.children.Remove(this);
             parentValue.children.Add(this);
         }
-
-        public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
@@ -75,8 +68,6 @@ namespace UnityEngine
 
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
 
-        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
-
         public Vector3 lossyScale
         {
             get
@@ -100,12 +91,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 s = new Vector3(p.x * m_LocalScale.x, p.y * m_LocalScale.y, p.z * m_LocalScale.z);
@@ -117,12 +102,6 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
         }
-
-        public void Translate(Vector3 translation) { position = position + rotation * translation; }
-
-        public void Rotate(Vector3 eulers) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers); }
-
-        public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
         public T[] GetComponentsInChildrenOf<T>(bool includeInactive, bool firstOnly)
         {
@@ -168,10 +147,6 @@ namespace UnityEngine
         public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
 
         public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
-
-        public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
-
-        public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
 
         public Vector2 anchoredPosition
         {

@@ -17,15 +17,12 @@ namespace UnityEngine.UI
         [SerializeField] string m_Text = string.Empty;
 
         public string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
-
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         [SerializeField] Sprite m_Sprite;
         public float alphaHitTestMinimumThreshold;
-        public float fillAmount = 1f;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
     }
@@ -47,15 +44,9 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        [System.Serializable]
-        public class SliderEvent : UnityEvent<float> { }
-
         [SerializeField] float m_MinValue;
         [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
-        [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
-
-        public SliderEvent onValueChanged { get { return m_OnValueChanged; } }
 
         public float minValue { get { return m_MinValue; } set { m_MinValue = value; this.value = m_Value; } }
 
@@ -66,10 +57,7 @@ namespace UnityEngine.UI
             get { return m_Value; }
             set
             {
-                float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
-                if (v == m_Value) return;
-                m_Value = v;
-                m_OnValueChanged.Invoke(v);
+                m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue);
             }
         }
     }
