@@ -93,14 +93,13 @@ public class ShopFishBuy : MonoBehaviour
     }
 
     /// <summary>
-    /// Refreshes owned weights using the same flat indexing as the panels. This uses
-    /// currentLocalMapIndex, while building used currentWorldMapLocalMapIndex.
+    /// Refreshes owned weights using the same flat indexing and the same map index as the panels.
     /// </summary>
     public void RefreshOwnedAmount()
     {
         
         int fishIndex = -1;
-        int localMapIndex = GeneralInformationHolder.currentLocalMapIndex;
+        int localMapIndex = GeneralInformationHolder.currentWorldMapLocalMapIndex;
 
         if (inventory.fishInInventory != null)
         {

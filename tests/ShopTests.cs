@@ -76,15 +76,18 @@ namespace Fishing.Tests
             Assert.Equal((100, 1), (Session.Find<SoftCurrencyController>("SoftCurrencyController").softCurrency, Session.Find<Inventory>("Inventory").rodInInventory.Count));
         }
 
-        /// <summary>11. The fish tab lists this island's fish with their prices here and the weight owned of each.</summary>
+        /// <summary>11. The fish tab lists this island's fish with their prices here and the weight owned of each,
+        /// also after Yes on a row.</summary>
         [Fact]
         public void TheFishTabShowsThisIslandsPricesAndOwnedWeights()
         {
-            using Session s = new Session(Session.Saves(0, "licence 0 0", "fish 0 2 0 12.5", "fish 1 0 1 3"));
+            using Session s = new Session(Session.Saves(14, "licence 0 0", "fish 0 2 0 12.5", "fish 1 0 1 3"));
             s.ToIsland(1);
             s.Run("tap ShopButton(Clone)", "tap FishesBuyTab");
             Assert.StartsWith("[picture Herring fishImage]", s.Texts("Fish(Image)"));
             Assert.Equal("14 | 16 | 32 | 75 | 180 | 600", s.Texts("FishPrice(Text)"));
+            Assert.Equal("0 | 3 | 0 | 0 | 0 | 0", s.Texts("FishOwnedAmount(Text)"));
+            s.Run("tap BuyFishButton(Clone)#1", "tap OkButton");
             Assert.Equal("0 | 3 | 0 | 0 | 0 | 0", s.Texts("FishOwnedAmount(Text)"));
         }
 
