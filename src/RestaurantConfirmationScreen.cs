@@ -108,6 +108,11 @@ public class RestaurantConfirmationScreen : MonoBehaviour
         {
             sellFishButton.SellFish(currentAmount, currentPrice, false);
             fishOwnedAmountText.text = "Inventory: " + inventory.GetOwnedAmountOfAFish(fishWorldMapLocalMapIndex, fishType, fishIndexInType).ToString("F1");
+            // What was sold is gone: the amount and price start again from 0, as in SetupScreen.
+            currentAmount = 0;
+            currentPrice = 0;
+            currentAmountText.text = currentAmount.ToString("F1") + " Kg";
+            currentPriceText.text = currentPrice + "";
         }
     }
 

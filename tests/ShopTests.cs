@@ -134,7 +134,7 @@ namespace Fishing.Tests
         }
 
         /// <summary>15. The restaurant lists each owned fish, its price here; the dialog sells part (the
-        /// row shows the rest) or all (the row goes) for coins; tutorials once; all saved.</summary>
+        /// row shows the rest, a second Sell sells nothing more) or all (the row goes) for coins; tutorials once; all saved.</summary>
         [Fact]
         public void TheRestaurantBuysPartOrAllOfAFish()
         {
@@ -150,6 +150,9 @@ namespace Fishing.Tests
             s.Run("tap AddButton", "tap AddButton", "tap SellButton");
             Assert.Equal("700", Coins("Restaurant(Panel)"));
             Assert.StartsWith("2.5", Session.Text("SellFishButton(Clone)/FishOwnedAmount(Text)#1"));
+            s.Run("tap SellButton");
+            Assert.Equal(("700", "Inventory: 2.5", "0.0 Kg"), (Coins("Restaurant(Panel)"),
+                Session.Text("RestaurantConfirmationScreen/FishOwnedAmount(Text)"), Session.Text("CurrentAmount(Text)")));
             s.Run("tap SellFishButton(Clone)#2", "tap AddButton", "tap SellButton", "tap RestaurantBackButton");
             Assert.Equal("739", Coins("Map(Panel)"));
             s.Restart();
