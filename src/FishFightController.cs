@@ -367,6 +367,7 @@ public class FishFightController : MonoBehaviour
 
                     // A catch counts 2 towards the ad threshold.
                     adsController.ShowAd(2);
+                    pauseButtonObj.SetActive(false);
 
                     break;
                 }
@@ -387,6 +388,7 @@ public class FishFightController : MonoBehaviour
 
                     // A break counts 1 towards the ad threshold.
                     adsController.ShowAd(1);
+                    pauseButtonObj.SetActive(false);
 
                     break;
                 }

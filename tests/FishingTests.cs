@@ -204,7 +204,7 @@ namespace Fishing.Tests
         }
 
         /// <summary>Job 27: nothing moves while paused; after the countdown the same phase goes on
-        /// and the catch comes when the fight's drawn time of seen fight is up.</summary>
+        /// and the catch comes when the fight's drawn time of seen fight is up; no pause on a result.</summary>
         [Fact]
         public void PauseHoldsTheFightAndResumeCountsDownThenGoesOnWhereItWas()
         {
@@ -236,6 +236,16 @@ namespace Fishing.Tests
             Play(s, true);
             Assert.Equal("Rarity", Session.Pick("FishFightResult/Rarity").name);
             Assert.InRange(clock, Fight.fightDuration - 0.15f, Fight.fightDuration + 0.05f);
+
+            // The result screens (catch, then break) have no pause button, so a pause there runs no result again.
+            s.Run("tap PauseButton", "tap ResumeButton", "wait 3");
+            Assert.False(Shown("PauseButton"));
+            Assert.Equal(Session.Text("FishFightResult/Weight"), Session.Find<Inventory>("Inventory").fishInInventory.Single().amountOwned.ToString("F1") + " KG");
+            s.Run("tap RetryButton");
+            Cast(s, null);
+            Assert.True(Shown("PauseButton"));
+            Play(s, false);
+            Assert.False(Shown("PauseButton"));
         }
 
         /// <summary>Job 28.</summary>
