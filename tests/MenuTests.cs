@@ -78,6 +78,22 @@ namespace Fishing.Tests
             Assert.Null(Session.Pick("VibrationButton/Line"));
         }
 
+        /// <summary>Rules of jobs 2, 3 and 6: a damaged music, vibration or tutorials file counts as
+        /// not saved: music plays, vibration is on, the island tutorial shows, and quitting mends the files.</summary>
+        [Fact]
+        public void DamagedSettingsFilesCountAsNotSaved()
+        {
+            string path = Session.Saves(0);
+            foreach (string file in new[] { "music.dat", "vibration.dat", "tutorials.dat" }) File.WriteAllText(Path.Combine(path, file), "not json");
+            using Session s = new Session(path);
+            Assert.True(Playing("MainMenuMusic"));
+            Assert.Null(Session.Pick("VibrationButton/Line"));
+            s.ToIsland(0);
+            Assert.NotNull(Session.Pick("IslandTutorial"));
+            s.Restart();
+            Assert.Contains("\"savedIsMusic\":true", File.ReadAllText(Path.Combine(s.DataPath, "music.dat")));
+        }
+
         /// <summary>Job 4: key R puts the coins back on labels that show something else.</summary>
         [Fact]
         public void KeyRRefreshesTheCoinLabels()

@@ -134,13 +134,15 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(json)) return null;
             object obj = Engine.NewInstance(type);
-            JsonConvert.PopulateObject(json, obj, settings);
+            FromJsonOverwrite(json, obj);
             return obj;
         }
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
-            JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+            // Malformed JSON throws ArgumentException, as Unity's does.
+            try { JsonConvert.PopulateObject(json, objectToOverwrite, settings); }
+            catch (JsonException e) { throw new ArgumentException(e.Message, e); }
         }
     }
 
