@@ -220,8 +220,11 @@ public class FishFightController : MonoBehaviour
 
     public void SetFishFightPhaseInstantly(int newFishFightPhase)
     {
-        // Stores the phase to return to; pausing twice would overwrite it with 4.
-        savedFightPhase = fightPhase;
+        // Stores the phase to return to; a second pause keeps it.
+        if (fightPhase != 4)
+        {
+            savedFightPhase = fightPhase;
+        }
         fightPhase = newFishFightPhase;
         castController.IsPaused = true;
     }
@@ -236,17 +239,15 @@ public class FishFightController : MonoBehaviour
         float resumeTimeElapsed = 0f;
 
         resumeTimeRemainingObj.SetActive(true);
-        // The first shown number is the unrounded duration, while later ones use F0.
         resumeTimeRemainingText.text = resumeDuration + "";
 
-        // Counts down whole seconds and stops one second early, e.g. a resumeDuration of 3 shows
-        // 3, 2, 1 over two seconds.
-        while (resumeTimeElapsed < resumeDuration - 1f)
+        // Counts down whole seconds, e.g. a resumeDuration of 3 shows 3, 2, 1, a second each.
+        while (resumeTimeElapsed < resumeDuration)
         {
-            resumeTimeElapsed++;
-
             resumeTimeRemainingText.text = (resumeDuration - resumeTimeElapsed).ToString("F0");
             yield return new WaitForSeconds(1f);
+
+            resumeTimeElapsed++;
         }
 
         castController.IsPaused = false;
@@ -290,7 +291,7 @@ public class FishFightController : MonoBehaviour
                     fightDuration = Random.Range(difficultyDatabaseSO.GetTotalDurationMin(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex), difficultyDatabaseSO.GetTotalDurationMax(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex));
                     hookDuration = Random.Range(difficultyDatabaseSO.GetTotalHookDurationMin(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex), difficultyDatabaseSO.GetTotalHookDurationMax(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex));
 
-                    holdMaxApproximateFrequency = difficultyDatabaseSO.GetHoldMinFrequency(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex);
+                    holdMinApproximateFrequency = difficultyDatabaseSO.GetHoldMinFrequency(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex);
                     holdMaxApproximateFrequency = difficultyDatabaseSO.GetHoldMaxFrequency(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex);
 
                     releaseMinApproximateFrequency = difficultyDatabaseSO.GetReleaseMinFrequency(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex);
@@ -333,13 +334,13 @@ public class FishFightController : MonoBehaviour
 
                     // Schedules the end of this hold on the fight clock, e.g. elapsed 4.2 plus a
                     // roll of 1.5 gives 5.7.
-                    releaseTime = totalTimeElapsed + Random.Range(releaseMinApproximateFrequency, releaseMaxApproximateFrequency);
+                    releaseTime = totalTimeElapsed + Random.Range(holdMinApproximateFrequency, holdMaxApproximateFrequency);
 
                     break;
                 }
             case 1:
                 {
-                    holdTime = totalTimeElapsed + Random.Range(holdMinApproximateFrequency, holdMaxApproximateFrequency);
+                    holdTime = totalTimeElapsed + Random.Range(releaseMinApproximateFrequency, releaseMaxApproximateFrequency);
 
                     touchAndHoldController.SetTouchAndHoldButtonStop();
                     rodController.SetRodAnimationTrigger("HoldToRelease");
@@ -400,7 +401,15 @@ public class FishFightController : MonoBehaviour
 
         yield return phaseTransitionDuration;
 
-        fightPhase = newFightPhase;
+        // A pause during the transition keeps the fight paused; the new phase is the one to resume.
+        if (fightPhase == 4)
+        {
+            savedFightPhase = newFightPhase;
+        }
+        else
+        {
+            fightPhase = newFightPhase;
+        }
 
         // Leaving a pause clears isPaused only after the 0.1 s transition, so the fish stays still
         // until then.

@@ -11,7 +11,8 @@ namespace Fishing.Tests
     using Assets = FishingPlayer.Assets;
 
     /// <summary>Jobs 22-31 (29: MapTests' forced return) on Sunny Isle's Harbour Pier (fights of 8-11
-    /// whole seconds, 15-20 health a second lost to wrong input), played from the main menu.</summary>
+    /// whole seconds, holds of 2-3.5 s, releases of 1-1.8 s, 15-20 health a second lost to wrong
+    /// input), played from the main menu.</summary>
     public class FishingTests
     {
         static FishFightController Fight { get { return Session.Find<FishFightController>("GameController"); } }
@@ -136,13 +137,21 @@ namespace Fishing.Tests
             Bite(s);
             s.Run("wait 4");
             Assert.True(onHook.isPlaying && onHook.volume == 1f && !waiting.isPlaying);
-            // Paused: HOLD is not held, yet no health goes and the phase does not turn (a hold lasts at most 3 s).
+            // Paused: HOLD is not held, yet no health goes and the phase does not turn (a hold lasts at most 3.5 s).
             Assert.True(Shown("FirstBiteTutorial") && Shown("HoldText"));
             Assert.Equal(Health.maxValue, Health.value);
 
             List<string> labels = new List<string>();
-            Play(s, true, 6f, labels);
-            Assert.Equal(new[] { "HOLD", "RELEASE" }, labels.Take(2));
+            List<float> turns = new List<float>();
+            for (int frame = 0; frame < 400 && labels.Count < 3; frame++)
+            {
+                int seen = labels.Count;
+                Play(s, true, 0.03f, labels);
+                if (labels.Count > seen) turns.Add(Time.time);
+            }
+            Assert.Equal(new[] { "HOLD", "RELEASE", "HOLD" }, labels);
+            // The release lasts a draw from the release range, not the hold range.
+            Assert.InRange(turns[2] - turns[1], 0.95f, 1.85f);
             Assert.Equal(Health.maxValue, Health.value);
             float from = Time.time;
             Play(s, false, 1f);
@@ -226,8 +235,8 @@ namespace Fishing.Tests
 
             Run(s, "tap ResumeButton");
             List<string> countdown = new List<string>();
-            for (int frame = 0; frame < 90 && Shown("ResumeTimeRemaining"); frame++) { countdown.Add(Session.Text("ResumeTimeRemaining")); Run(s, "wait 0.03"); }
-            Assert.Equal(new[] { "2", "1" }, countdown.Distinct());
+            for (int frame = 0; frame < 120 && Shown("ResumeTimeRemaining"); frame++) { countdown.Add(Session.Text("ResumeTimeRemaining")); Run(s, "wait 0.03"); }
+            Assert.Equal(new[] { "3", "2", "1" }, countdown.Distinct());
             Assert.Equal(phase == 0, Shown("HoldText"));
             Run(s, "wait 0.2");
             Assert.Equal(phase, Fight.GetFishFightPhase());
@@ -244,6 +253,18 @@ namespace Fishing.Tests
             s.Run("tap RetryButton");
             Cast(s, null);
             Assert.True(Shown("PauseButton"));
+
+            // A pause during a turn's 0.1 s holds the fight too; the resume goes on in the phase it turned to.
+            Bite(s);
+            labels.Clear();
+            for (int frame = 0; frame < 300 && (labels.Count < 2 || Fight.GetFishFightPhase() != -2); frame++) Play(s, true, 0.03f, labels);
+            int turningTo = Shown("HoldText") ? 0 : 1;
+            Run(s, "tap PauseButton");
+            Run(s, "wait 1");
+            Assert.Equal(4, Fight.GetFishFightPhase());
+            Run(s, "tap ResumeButton");
+            Run(s, "wait 3.2");
+            Assert.Equal(turningTo, Fight.GetFishFightPhase());
             Play(s, false);
             Assert.False(Shown("PauseButton"));
         }
