@@ -187,17 +187,18 @@ namespace FishingPlayer
                 Build.Button("IAPButton", panel, enable, "EnableIAPPanel");
         }
 
-        /// <summary>The 3D local map: the camera (ChangeMapLocal turns its own object, so it sits on
-        /// the camera), the boat with its agent and camera mount, and one tappable zone per spot.</summary>
+        /// <summary>The 3D local map: the camera, the boat with its agent and camera mount, and one
+        /// tappable zone per spot, where the boat lies facing out from the harbour.</summary>
         static void BuildLocalMap(int zones)
         {
             GameObject camera = Build.Obj("Main Camera");
             camera.AddComponent<Camera>();
-            camera.transform.position = new Vector3(0f, 10f, -10f);
-            ChangeMapLocal change = camera.AddComponent<ChangeMapLocal>();
+            camera.transform.position = new Vector3(-10f, 10f, -10f);
+            ChangeMapLocal change = Build.Obj<ChangeMapLocal>("LocalMap");
             change.mainCamera = camera;
             change.boat = Build.Obj("Boat");
             change.navMeshAgent = change.boat.AddComponent<NavMeshAgent>();
+            change.navMeshAgent.stoppingDistance = 1f;
             change.boatCameraPosition = Build.Obj("BoatCameraPosition", change.boat);
             change.boatCameraPosition.transform.localPosition = new Vector3(0f, 3f, -6f);
 
@@ -217,6 +218,7 @@ namespace FishingPlayer
                     navMeshDestinationEdge = Point("NavMeshDestinationEdge", zone, new Vector3(0f, 0f, 3f)),
                     levelCameraPosition = Point("LevelCameraPosition", zone, new Vector3(0f, 4f, 0f))
                 };
+                change.localFishingZones[k].navMeshDestination.transform.rotation = Quaternion.LookRotation(zone.transform.position);
             }
         }
 

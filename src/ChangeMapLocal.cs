@@ -36,7 +36,7 @@ public class ChangeMapLocal : MonoBehaviour
 
 
     /// <summary>
-    /// Used by LookAtGameScene and never set here, so it stays zero.
+    /// Used by LookAtGameScene; set when the boat has reached the selected zone.
     /// </summary>
     private int currentFishingLeveIndex; // the current fishing zone index
     /// <summary>
@@ -60,12 +60,10 @@ public class ChangeMapLocal : MonoBehaviour
         Quaternion targetRotation = Quaternion.LookRotation(boatCameraPosition.transform.position - mainCamera.transform.position);
         // just change the y rotation
         targetRotation = Quaternion.Euler(0, targetRotation.eulerAngles.y, targetRotation.eulerAngles.z);
-        // These rotation steps turn this object, not the camera; if this object never reaches the
-        // target, the loop never ends.
-        while (Quaternion.Angle(transform.rotation, targetRotation) >= 0.1f)
+        while (Quaternion.Angle(mainCamera.transform.rotation, targetRotation) >= 0.1f)
         {
             // Lerp with deltaTime times 5 eases in, with steps shrinking as the angle closes.
-            transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 5);
+            mainCamera.transform.rotation = Quaternion.Lerp(mainCamera.transform.rotation, targetRotation, Time.deltaTime * 5);
 
             yield return null;
         } // while
@@ -85,9 +83,9 @@ public class ChangeMapLocal : MonoBehaviour
 
         // rotate the camera to match the boat's camera position
         targetRotation = Quaternion.Euler(boatCameraPosition.transform.rotation.eulerAngles.x, boatCameraPosition.transform.rotation.eulerAngles.y, boatCameraPosition.transform.rotation.eulerAngles.z);
-        while (Quaternion.Angle(transform.rotation, targetRotation) >= 0.1f)
+        while (Quaternion.Angle(mainCamera.transform.rotation, targetRotation) >= 0.1f)
         {
-            transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 5);
+            mainCamera.transform.rotation = Quaternion.Lerp(mainCamera.transform.rotation, targetRotation, Time.deltaTime * 5);
 
             yield return null;
         } // while
@@ -100,9 +98,9 @@ public class ChangeMapLocal : MonoBehaviour
         navMeshAgent.isStopped = false;
 
 
-        // Exact zero is required; remainingDistance is often a small nonzero value when stopped,
-        // and it can read zero before a path is computed.
-        while (navMeshAgent.remainingDistance != 0)
+        // The agent stops within its stopping distance, and remainingDistance means nothing until
+        // the path is computed.
+        while (navMeshAgent.pathPending || navMeshAgent.remainingDistance > navMeshAgent.stoppingDistance)
         {
             yield return null;
         } // while
@@ -115,9 +113,9 @@ public class ChangeMapLocal : MonoBehaviour
         // here, start to rotate the boat and set the position of the boat
         targetPosition = localFishingZones[selectedFishingLevelIndex].navMeshDestinationEdge.transform.position;
         targetRotation = localFishingZones[selectedFishingLevelIndex].navMeshDestination.transform.rotation;
-        // Ends when this object's rotation matches and the boat is within boatWidth (0.5) of the
+        // Ends when the boat's rotation matches and the boat is within boatWidth (0.5) of the
         // edge point.
-        while (Quaternion.Angle(transform.rotation, targetRotation) >= 0.1f || Vector3.Distance(boat.transform.position, localFishingZones[selectedFishingLevelIndex].navMeshDestinationEdge.transform.position) >= boatWidth)
+        while (Quaternion.Angle(boat.transform.rotation, targetRotation) >= 0.1f || Vector3.Distance(boat.transform.position, localFishingZones[selectedFishingLevelIndex].navMeshDestinationEdge.transform.position) >= boatWidth)
         {
             // The boat moves at 2 units per second and turns more slowly than the camera.
             boat.transform.position = Vector3.MoveTowards(boat.transform.position, localFishingZones[selectedFishingLevelIndex].navMeshDestinationEdge.transform.position, Time.deltaTime * 2);
@@ -130,6 +128,7 @@ public class ChangeMapLocal : MonoBehaviour
 
         // let the camera stop following the boat
         mainCamera.transform.parent = null;
+        currentFishingLeveIndex = selectedFishingLevelIndex;
 
 
 

@@ -85,6 +85,7 @@ public class UIMapController : MonoBehaviour
         // Passing false keeps the prefab's local layout instead of keeping its world position
         // under the new parent.
         background.transform.SetParent(mapParts.transform, false);
+        buttonsGenerated.Add(background);
 
         // Set sprite image
         Image backgroundImage = background.GetComponent<Image>();
@@ -153,6 +154,7 @@ public class UIMapController : MonoBehaviour
         // Instanstiate background
         GameObject background = Instantiate(chaptersDatabaseSO.backgroundPrefab, transform.position, Quaternion.identity);
         background.transform.SetParent(mapParts.transform, false);
+        buttonsGenerated.Add(background);
 
         // Set sprite image
         Image backgroundImage = background.GetComponent<Image>();

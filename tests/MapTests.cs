@@ -49,6 +49,7 @@ namespace Fishing.Tests
             string shown = s.Show();
             Assert.Contains("ShopButton(Clone) [picture Sunny Isle worldMapLocalMapShopImage] [button]", shown);
             Assert.Contains("RestaurantButton(Clone) [picture Sunny Isle worldMapLocalMapRestaurantImage] [button]", shown);
+            Assert.Equal("[picture Sunny Isle worldMapLocalMapImage]", s.Texts("MapBackground(Clone)"));
             Assert.NotNull(Session.Pick("IslandTutorial"));
 
             s.Run("tap IslandTutorial/CloseButton", "tap Coral Reef", "wait 1");
@@ -72,6 +73,7 @@ namespace Fishing.Tests
             s.Run("tap BackButton");
             Assert.Equal(LicenceOnlyWorld, MapButtons());
             Assert.Null(Session.Pick("ShopButton(Clone)"));
+            Assert.Equal("[picture Coral Archipelago worldMapImage]", s.Texts("MapBackground(Clone)"));
 
             s.Run("tap BackButton");
             Assert.NotNull(Session.Pick("PlayButton"));
@@ -103,19 +105,30 @@ namespace Fishing.Tests
             Assert.False(Session.Find<AudioSource>("WaitingForFishMusic").isPlaying, "the level's waiting track plays on in the main menu");
         }
 
-        /// <summary>Job 32: tapping a fishing zone brings the boat to the zone's edge point and the
-        /// camera to the zone's level view.</summary>
+        /// <summary>Job 32: tapping a fishing zone turns the camera to the boat, takes it to the
+        /// boat's camera mount and the mount's rotation, brings the boat (which stops short of the
+        /// zone's point) to the edge point, turned as the zone's point, and the camera to the zone's
+        /// level view.</summary>
         [Fact]
         public void TappingAFishingZoneMovesCameraAndBoatThere()
         {
             using Session s = new Session();
-            Transform camera = Session.Find<Transform>("Main Camera"), boat = Session.Find<Transform>("Boat");
+            Transform camera = Session.Find<Transform>("Main Camera"), boat = Session.Find<Transform>("Boat"), mount = Session.Find<Transform>("BoatCameraPosition");
             Vector3 edge = Session.Find<Transform>("FishingZones/FishingZone2/NavMeshDestinationEdge").position;
             Vector3 view = Session.Find<Transform>("FishingZones/FishingZone2/LevelCameraPosition").position;
+            Quaternion berth = Session.Find<Transform>("FishingZones/FishingZone2/NavMeshDestination").rotation;
             Assert.True(Vector3.Distance(boat.position, edge) > 20f && Vector3.Distance(camera.position, view) > 20f);
+            Vector3 cameraFrom = camera.position, boatFrom = boat.position;
+            Quaternion toBoat = Quaternion.Euler(0, Quaternion.LookRotation(mount.position - camera.position).eulerAngles.y, 0);
 
-            s.Run("tap FishingZone2", "wait 20");
+            s.Run("tap FishingZone2");
+            for (int frame = 0; frame < 200 && camera.position == cameraFrom; frame++) s.Run("wait 0.02");
+            Assert.True(Quaternion.Angle(camera.rotation, toBoat) < 0.1f, "camera turned " + camera.rotation.eulerAngles);
+            for (int frame = 0; frame < 500 && boat.position == boatFrom; frame++) s.Run("wait 0.02");
+            Assert.True(Quaternion.Angle(camera.rotation, mount.rotation) < 0.1f, "camera turned " + camera.rotation.eulerAngles);
+            s.Run("wait 20");
             Assert.True(Vector3.Distance(boat.position, edge) < 0.5f, "boat at " + boat.position);
+            Assert.True(Quaternion.Angle(boat.rotation, berth) < 0.1f, "boat turned " + boat.rotation.eulerAngles);
             Assert.True(Vector3.Distance(camera.position, view) < 0.1f, "camera at " + camera.position);
             Assert.Null(camera.parent);
         }

@@ -327,26 +327,32 @@ namespace UnityEngine
 namespace UnityEngine.AI
 {
     /// <summary>NavMeshAgent stand-in: moves its transform straight toward the destination at a
-    /// fixed speed while not stopped.</summary>
+    /// fixed speed while not stopped, up to its stopping distance.</summary>
     public class NavMeshAgent : Behaviour, ITicking
     {
         public float speed = 3.5f;
+        public float stoppingDistance;
         public bool isStopped;
         Vector3 target;
         bool hasPath;
 
+        /// <summary>From SetDestination to the next frame, when the path is computed.</summary>
+        public bool pathPending { get; private set; }
+
         public bool SetDestination(Vector3 position)
         {
             target = position;
-            hasPath = true;
+            pathPending = true;
             return true;
         }
 
+        /// <summary>0 until a path is computed; the agent stops once within stoppingDistance.</summary>
         public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, target) : 0f; } }
 
         void ITicking.Tick(float deltaTime)
         {
-            if (!hasPath || isStopped) return;
+            if (pathPending) { pathPending = false; hasPath = true; }
+            if (!hasPath || isStopped || remainingDistance <= stoppingDistance) return;
             transform.position = Vector3.MoveTowards(transform.position, target, speed * deltaTime);
         }
     }
