@@ -130,9 +130,8 @@ public class FishFightResult : MonoBehaviour
     public void ShowResultSuccessfulCheat()
     {
         fishFightResultPanel.SetActive(true);
-        // Arguments are passed type-then-index into a method that takes type first; the size and
-        // weight values are fixed.
-        ActivateFishFightResultPanel(cheatFishIndex, cheatFishType, 1f, 2f);
+        // The size and weight values are fixed.
+        ActivateFishFightResultPanel(cheatFishType, cheatFishIndex, 1f, 2f);
     }
 
     private void ActivateFishFightResultPanel(int fishType, int fishIndexInType, float tempSize, float tempWeight)

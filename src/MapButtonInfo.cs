@@ -178,6 +178,9 @@ public class MapButtonInfo : MonoBehaviour
 
 
 
+        // the main menu is unloaded once
+        bool isMainMenuUnloading = false;
+
         // if the progress of the scene is 0 ~ 0.9f, it is loading... (Reference: https://docs.unity3d.com/ScriptReference/AsyncOperation-progress.html)
         // so if the level is not completely loaded yet, it will run the next few lines
         while (!operationLevelBase.isDone || !operationLevelSelected.isDone)
@@ -190,7 +193,11 @@ public class MapButtonInfo : MonoBehaviour
                 operationLevelSelected.allowSceneActivation = true;
 
                 // unload the main menu so that the user will feel it is seamless
-                SceneManager.UnloadSceneAsync("MainMenu");
+                if (!isMainMenuUnloading)
+                {
+                    SceneManager.UnloadSceneAsync("MainMenu");
+                    isMainMenuUnloading = true;
+                }
             } // if
 
 

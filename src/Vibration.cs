@@ -11,17 +11,24 @@ public class Vibration : MonoBehaviour
 
     public GameObject line;
 
+    private void Awake()
+    {
+        // Loaded before OnApplicationPause, which comes right after Awake, can save over it.
+        if (isOriginalVibration)
+        {
+            Load();
+        }
+    }
+
     private IEnumerator Start()
     {
-        // Waits one frame before claiming ownership, so duplicate checks and Load happen after
-        // every Awake in the scene.
+        // Waits one frame before claiming ownership, so the duplicate check happens after every
+        // Awake in the scene.
         yield return new WaitForSeconds(0);
         if (isOriginalVibration)
         {
             DontDestroyOnLoad(gameObject);
             isOriginalVibration = false;
-
-            Load();
         }
         else
         {
