@@ -71,9 +71,17 @@ namespace Fishing.Tests
             Assert.Null(Session.Pick("ShopConfirmationScreen"));
             s.Run("tap BuyRodButton(Clone)#3");
             Assert.Equal(("Carbon Rod", "Not enough money", "Ok"), (Prompt("Name(Text)"), Prompt("Message(Text)"), Prompt("OkButton/Text")));
+            Assert.Null(Session.Pick("ShopConfirmationScreen/CancelButton"));
             s.Run("tap OkButton");
             Assert.Equal((false, false), (Session.Pick("ShopConfirmationScreen") != null, Session.Marked("BuyRodButton(Clone)#3", "Owned(Image)")));
             Assert.Equal((100, 1), (Session.Find<SoftCurrencyController>("SoftCurrencyController").softCurrency, Session.Find<Inventory>("Inventory").rodInInventory.Count));
+
+            // Misty Isle's shop names its own licence.
+            s.Restart();
+            Session.Find<Inventory>("Inventory").AddFishingLicense(0, 0);
+            s.ToIsland(1);
+            s.Run("tap ShopButton(Clone)", "tap FishingLicenseAndBoatsBuyTab", "tap BuyFishingLicenseButton(Clone)#1");
+            Assert.Equal(("Cliff Permit", "Opens Misty Cliffs (Hidden Lagoon must be open too)."), (Prompt("Name(Text)"), Prompt("Description(Text)")));
         }
 
         /// <summary>11. The fish tab lists this island's fish with their prices here and the weight owned of each,
