@@ -735,7 +735,7 @@ public class Inventory : MonoBehaviour
     {
         Save();
     }
-    private void OnApplicationExit()
+    private void OnApplicationQuit()
     {
         Save();
     }

@@ -281,7 +281,7 @@ public class Music : MonoBehaviour
         Save();
     }
 
-    private void OnApplicationExit()
+    private void OnApplicationQuit()
     {
         Save();
     }

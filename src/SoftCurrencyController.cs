@@ -186,10 +186,10 @@ public class SoftCurrencyController : MonoBehaviour
 
 
     // on exit
-    private void OnApplicationExit()
+    private void OnApplicationQuit()
     {
         Save();
-    } // OnApplicationExit()
+    } // OnApplicationQuit()
 
 
     /// <summary>

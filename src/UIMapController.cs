@@ -1080,7 +1080,7 @@ public class UIMapController : MonoBehaviour
         Save();
     }
 
-    private void OnApplicationExit()
+    private void OnApplicationQuit()
     {
         Save();
     }

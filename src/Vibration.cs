@@ -97,7 +97,7 @@ public class Vibration : MonoBehaviour
         Save();
     }
 
-    private void OnApplicationExit()
+    private void OnApplicationQuit()
     {
         Save();
     }

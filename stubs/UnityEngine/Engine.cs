@@ -584,11 +584,11 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        /// <summary>Ends the app: OnApplicationExit, then every object is destroyed.</summary>
+        /// <summary>Ends the app: OnApplicationQuit, then every object is destroyed.</summary>
         public static void Quit()
         {
             foreach (MonoBehaviour mb in LiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
-                if (mb.IsAlive && mb.awoken) Call(mb, "OnApplicationExit");
+                if (mb.IsAlive && mb.awoken) Call(mb, "OnApplicationQuit");
             foreach (GameObject root in LiveRoots().ToList()) DestroyNow(root);
             foreach (SceneData s in scenes) s.loaded = false;
             scenes.Clear();
