@@ -5,7 +5,7 @@ public class BobberMovement : MonoBehaviour
     private GameObject fishingLineLastBone;
 
     private Vector3 initialScale;
-    private Vector3 initisalRotation;
+    private Vector3 initialRotation;
 
     private void Awake()
     {
@@ -15,7 +15,7 @@ public class BobberMovement : MonoBehaviour
 
         // The captured scale and rotation are not used anywhere in this class.
         initialScale = transform.localScale;
-        initisalRotation = transform.eulerAngles;
+        initialRotation = transform.eulerAngles;
     }
 
     // Update is called once per frame

@@ -49,14 +49,14 @@ public class BuyRodButton : MonoBehaviour
         if (!inventory.GetOwnedStatusOfARod(0, rodIndex))
         {
             // The check uses >=, so an exact balance is enough to buy.
-            if (softCurrencyController.GetSoftCurrency() >= rodsDatabaseSO.GetPriceOfArod(0, rodIndex, 0))
+            if (softCurrencyController.GetSoftCurrency() >= rodsDatabaseSO.GetPriceOfARod(0, rodIndex, 0))
             {
-                shopConfirmationScreen.SetupScreen(true, true, "No", "Yes", rodsDatabaseSO.GetNameOfArod(0, rodIndex), "Do you want to buy this Fishing Rod?", rodsDatabaseSO.GetDescription(0, rodIndex), rodsDatabaseSO.GetImageOfARod(0, rodIndex), new UnityEngine.Events.UnityAction(BuyFishingLicense));
+                shopConfirmationScreen.SetupScreen(true, true, "No", "Yes", rodsDatabaseSO.GetNameOfARod(0, rodIndex), "Do you want to buy this Fishing Rod?", rodsDatabaseSO.GetDescription(0, rodIndex), rodsDatabaseSO.GetImageOfARod(0, rodIndex), new UnityEngine.Events.UnityAction(BuyFishingLicense));
             }
             else
             {
                 // No action is passed and the confirm flag is false, so this screen cannot buy.
-                shopConfirmationScreen.SetupScreen(false, true, "No", "Ok", rodsDatabaseSO.GetNameOfArod(0, rodIndex), "Not enough money", rodsDatabaseSO.GetDescription(0, rodIndex), rodsDatabaseSO.GetImageOfARod(0, rodIndex), null);
+                shopConfirmationScreen.SetupScreen(false, true, "No", "Ok", rodsDatabaseSO.GetNameOfARod(0, rodIndex), "Not enough money", rodsDatabaseSO.GetDescription(0, rodIndex), rodsDatabaseSO.GetImageOfARod(0, rodIndex), null);
             }
         }
 
@@ -68,7 +68,7 @@ public class BuyRodButton : MonoBehaviour
     /// </summary>
     public void BuyFishingLicense()
     {
-        softCurrencyController.RemoveSoftCurrency(rodsDatabaseSO.GetPriceOfArod(0, rodIndex, 0));
+        softCurrencyController.RemoveSoftCurrency(rodsDatabaseSO.GetPriceOfARod(0, rodIndex, 0));
         inventory.AddRod(0, rodIndex);
         softCurrencyController.RefreshUI();
         shopRodBuy.RefreshOwnedStatus();

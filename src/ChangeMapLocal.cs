@@ -38,7 +38,7 @@ public class ChangeMapLocal : MonoBehaviour
     /// <summary>
     /// Used by LookAtGameScene; set when the boat has reached the selected zone.
     /// </summary>
-    private int currentFishingLeveIndex; // the current fishing zone index
+    private int currentFishingLevelIndex; // the current fishing zone index
     /// <summary>
     /// Starts at 1, so localFishingZones needs at least two entries.
     /// </summary>
@@ -128,7 +128,7 @@ public class ChangeMapLocal : MonoBehaviour
 
         // let the camera stop following the boat
         mainCamera.transform.parent = null;
-        currentFishingLeveIndex = selectedFishingLevelIndex;
+        currentFishingLevelIndex = selectedFishingLevelIndex;
 
 
 
@@ -189,7 +189,7 @@ public class ChangeMapLocal : MonoBehaviour
     private IEnumerator LookAtGameScene()
     {
         // move the camera to the fishing level camera position
-        Vector3 targetPosition = localFishingZones[currentFishingLeveIndex].levelCameraPosition.transform.position;
+        Vector3 targetPosition = localFishingZones[currentFishingLevelIndex].levelCameraPosition.transform.position;
         while (Vector3.Distance(mainCamera.transform.position, targetPosition) >= 0.1f)
         {
             mainCamera.transform.position = Vector3.MoveTowards(mainCamera.transform.position, targetPosition, Time.deltaTime * 233);

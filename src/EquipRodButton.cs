@@ -37,7 +37,7 @@ public class EquipRodButton : MonoBehaviour
     public void InitializeConfirmationScreen()
     {
         // GetRodIndexOfARod converts the slot to the database rod index within map 0 for display.
-        inventoryConfirmationScreen.SetupScreen("EQUIP", rodsDatabaseSO.GetNameOfArod(0, inventory.GetRodIndexOfARod(rodIndex)), rodsDatabaseSO.GetDescription(0, inventory.GetRodIndexOfARod(rodIndex)), rodsDatabaseSO.GetImageOfARod(0, inventory.GetRodIndexOfARod(rodIndex)), false, string.Empty, new UnityEngine.Events.UnityAction(EquipRod));
+        inventoryConfirmationScreen.SetupScreen("EQUIP", rodsDatabaseSO.GetNameOfARod(0, inventory.GetRodIndexOfARod(rodIndex)), rodsDatabaseSO.GetDescription(0, inventory.GetRodIndexOfARod(rodIndex)), rodsDatabaseSO.GetImageOfARod(0, inventory.GetRodIndexOfARod(rodIndex)), false, string.Empty, new UnityEngine.Events.UnityAction(EquipRod));
     }
 
     public void EquipRod()

@@ -633,7 +633,7 @@ public class FishDatabaseSO : ScriptableObject
             }
         }
 
-        Debug.Log("BUG FOUND IN GetFishIndexBasedOnChance FUNCTION");
+        Debug.Log("BUG FOUND IN GetFishTypeBasedOnChance FUNCTION");
         // Reached only when no fish in any rarity matches the weight, for example when chance was
         // not taken from the list for the same area, local map and boost.
         return (int)FishType.NONE;
@@ -720,7 +720,7 @@ public class FishDatabaseSO : ScriptableObject
 
         }
 
-        Debug.Log("BUG FOUND IN GetFishTypeBasedOnChance FUNCTION");
+        Debug.Log("BUG FOUND IN GetFishIndexInTypeBasedOnChance FUNCTION");
         return (int)FishType.NONE;
 
     }

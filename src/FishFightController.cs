@@ -326,7 +326,7 @@ public class FishFightController : MonoBehaviour
 
                         touchAndHoldController.SetTouchAndHoldButtonHold();
                         touchAndHoldController.SetTouchAndHoldSliderValue(0f);
-                        touchAndHoldController.SetTocuhAndHoldSliderActive(true);
+                        touchAndHoldController.SetTouchAndHoldSliderActive(true);
                         healthController.SetHealthSliderActive(true);
 
                         isFishOnHook = true;
@@ -351,14 +351,14 @@ public class FishFightController : MonoBehaviour
                 {
                     StartCoroutine(music.CrossfadeBackgroundMusic(1));
 
-                    touchAndHoldController.SetTocuhAndHoldSliderActive(false);
+                    touchAndHoldController.SetTouchAndHoldSliderActive(false);
                     healthController.SetHealthSliderActive(false);
                     rodController.SetRodAnimationTrigger("AnyToPull");
 
                     // Remaining health as a percentage, e.g. 30 of 120 gives 25; whether integer
                     // division applies depends on the health type.
                     scoreController.SetScoreFromFight((healthController.GetCurrentHealth() * 100) / healthController.GetMaxHealth());
-                    scoreController.CalcuateFinalScore();
+                    scoreController.CalculateFinalScore();
 
                     fishFightResult.ShowResultSuccessful2(scoreController.GetScoreFinal());
 
@@ -376,7 +376,7 @@ public class FishFightController : MonoBehaviour
                 {
                     StartCoroutine(music.CrossfadeBackgroundMusic(1));
 
-                    touchAndHoldController.SetTocuhAndHoldSliderActive(false);
+                    touchAndHoldController.SetTouchAndHoldSliderActive(false);
                     healthController.SetHealthSliderActive(false);
 
                     fishFightResult.ShowResultUnsuccessful();

@@ -8,8 +8,8 @@ public class FishMovement : MonoBehaviour
 
     public float fishMovementSpeed;
 
-    private Vector3 fishPozition;
-    private Vector3 fishTargetPozition;
+    private Vector3 fishPosition;
+    private Vector3 fishTargetPosition;
 
     private bool fishCanMove = false;
 
@@ -19,8 +19,8 @@ public class FishMovement : MonoBehaviour
     {
         // Speed is rolled on Awake and again at every reached target.
         fishMovementSpeed = Random.Range(difficultyDatabaseSO.GetFishMovementSpeedMin(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex), difficultyDatabaseSO.GetFishMovementSpeedMax(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex));
-        fishPozition = Vector3.zero;
-        GenerateTargetPozition();
+        fishPosition = Vector3.zero;
+        GenerateTargetPosition();
     }
 
     void Update()
@@ -28,16 +28,16 @@ public class FishMovement : MonoBehaviour
         // The fish stays still before the bite, after the end and while paused.
         if (fishFightController.GetIsFightOver() == false && fishFightController.GetIsFishOnHook() == true && fishFightController.GetIsPaused() == false)
         {
-            MoveToTargetPozition();
+            MoveToTargetPosition();
         }
     }
 
-    private void GenerateTargetPozition()
+    private void GenerateTargetPosition()
     {
         // Resets the easing time so each leg starts from the beginning of the curve.
         count = 0;
         // Targets are only on the x axis within [-1, 1], the range fed to the rod's FishPozitionX.
-        fishTargetPozition = new Vector3(Random.Range(-1f, 1f), 0, 0);
+        fishTargetPosition = new Vector3(Random.Range(-1f, 1f), 0, 0);
     }
 
     private void GenerateSpeed()
@@ -45,35 +45,35 @@ public class FishMovement : MonoBehaviour
         fishMovementSpeed = Random.Range(difficultyDatabaseSO.GetFishMovementSpeedMin(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex), difficultyDatabaseSO.GetFishMovementSpeedMax(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex));
     }
 
-    public void MoveToTargetPozition()
+    public void MoveToTargetPosition()
     {
         count += Time.deltaTime;
 
         // The easing output is the step distance per frame, not a position; with a divisor of
         // 100000/speed, k stays near 0, so OutQuintic is about 5k and the steps are tiny.
-        fishPozition = Vector3.MoveTowards(fishPozition, fishTargetPozition, OutQuintic(count / (100000f / fishMovementSpeed)));
+        fishPosition = Vector3.MoveTowards(fishPosition, fishTargetPosition, OutQuintic(count / (100000f / fishMovementSpeed)));
 
         // The 0.1 tolerance ends a leg before the exact target.
-        if (Vector3.Distance(fishPozition, fishTargetPozition) <= 0.1f)
+        if (Vector3.Distance(fishPosition, fishTargetPosition) <= 0.1f)
         {
-            GenerateTargetPozition();
+            GenerateTargetPosition();
             GenerateSpeed();
         }
     }
 
-    public float GetFishCurrentPozition()
+    public float GetFishCurrentPosition()
     {
-        return fishPozition.x;
+        return fishPosition.x;
     }
 
     public float GetFishTargetPosition()
     {
-        return fishTargetPozition.x;
+        return fishTargetPosition.x;
     }
 
-    public void SetCurrentPozition(Vector3 newFishPozition)
+    public void SetCurrentPosition(Vector3 newFishPosition)
     {
-        fishPozition = newFishPozition;
+        fishPosition = newFishPosition;
     }
 
     public void SetFishCanMove()

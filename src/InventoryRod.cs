@@ -80,7 +80,7 @@ public class InventoryRod : MonoBehaviour
 
             tempRodImageButton.sprite = rodsDatabaseSO.GetImageOfARod(inventory.rodInInventory[i].worldMapLocalMapIndex, inventory.rodInInventory[i].rodIndex);
 
-            tempRodInvetoryNameText.text = rodsDatabaseSO.GetNameOfArod(inventory.rodInInventory[i].worldMapLocalMapIndex, inventory.rodInInventory[i].rodIndex);
+            tempRodInvetoryNameText.text = rodsDatabaseSO.GetNameOfARod(inventory.rodInInventory[i].worldMapLocalMapIndex, inventory.rodInInventory[i].rodIndex);
 
             // Equipped status is checked by slot.
             if (inventory.GetEquippedStatusOfARod(i))

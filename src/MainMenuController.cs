@@ -34,5 +34,5 @@ public class MainMenuController : MonoBehaviour
             // False means the local map rather than the world map, matching ShopBackButton.
             uIMapController.EnableAndInitialise(false);
         } // else if
-    } // AWake()
+    } // Awake()
 } // MainMenuController class

@@ -154,9 +154,9 @@ public class RestaurantConfirmationScreen : MonoBehaviour
         currentPriceText.text = currentPrice + "";
     }
 
-    public void ChangeIncDecAmount(float newIincDecAmount)
+    public void ChangeIncDecAmount(float newIncDecAmount)
     {
-        incDecAmount = newIincDecAmount;
+        incDecAmount = newIncDecAmount;
     }
 
     public void OnAmountSelect(Image image)

@@ -29,7 +29,7 @@ public class Retry : MonoBehaviour
         castButton.SetActive(true);
 
         // Resets only the current position; the fish's old target is kept.
-        fishMovement.SetCurrentPozition(Vector3.zero);
+        fishMovement.SetCurrentPosition(Vector3.zero);
 
         touchAndHoldController.SetTouchAndHoldSliderValue(0f);
 

@@ -29,7 +29,7 @@ public class RodController : MonoBehaviour
         // while paused.
         if (fishFightController.GetIsFightOver() == false && fishFightController.GetIsFishOnHook() == true)
         {
-            UpdateRodAnimation(fishMovement.GetFishCurrentPozition());
+            UpdateRodAnimation(fishMovement.GetFishCurrentPosition());
         }
     }
 
@@ -39,9 +39,9 @@ public class RodController : MonoBehaviour
         mainFishingRodAnimator.CrossFade("Cast", 0f);
     }
 
-    public void UpdateRodAnimation(float fishPozitionX)
+    public void UpdateRodAnimation(float fishPositionX)
     {
-        mainFishingRodAnimator.SetFloat("FishPozitionX", fishPozitionX);
+        mainFishingRodAnimator.SetFloat("FishPozitionX", fishPositionX);
     }
 
     /// <summary>

@@ -95,7 +95,7 @@ public class RodsDatabaseSO : ScriptableObject
     }
 
     //Gets the name of a rod
-    public string GetNameOfArod(int worldMapLocalMapIndex, int rodIndex)
+    public string GetNameOfARod(int worldMapLocalMapIndex, int rodIndex)
     {
         if (rodPerWorldMapLocalMap != null)
         {
@@ -115,7 +115,7 @@ public class RodsDatabaseSO : ScriptableObject
     }
 
     //Gets the price per shop of a rod
-    public int GetPriceOfArod(int worldMapLocalMapIndex, int rodIndex, int shopIndex)
+    public int GetPriceOfARod(int worldMapLocalMapIndex, int rodIndex, int shopIndex)
     {
         if (rodPerWorldMapLocalMap != null)
         {

@@ -25,7 +25,7 @@ public class ScoreController : MonoBehaviour
         scoreFromFight = newScoreFromFight;
     }
 
-    public void CalcuateFinalScore()
+    public void CalculateFinalScore()
     {
         // An equal-weight average; for example, a cast of 80 and a fight of 60 give 70.
         scoreFinal = (scoreFromCast + scoreFromFight) / 2;

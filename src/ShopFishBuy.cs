@@ -34,7 +34,7 @@ public class ShopFishBuy : MonoBehaviour
     /// Walks the flat price list in the same type order as the panels were built. It reads the
     /// top-level type lists, which are not the per-map lists used to build the panels.
     /// </summary>
-    private void RefreshPriceses()
+    private void RefreshPrices()
     {
         
 

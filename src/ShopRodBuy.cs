@@ -83,9 +83,9 @@ public class ShopRodBuy : MonoBehaviour
 
             tempRodButtonImage.sprite = rodsDatabaseSO.GetImageOfARod(0, i);
 
-            tempRodNameText.text = string.Empty + rodsDatabaseSO.GetNameOfArod(0, i);
+            tempRodNameText.text = string.Empty + rodsDatabaseSO.GetNameOfARod(0, i);
 
-            tempRodPriceText.text = string.Empty + rodsDatabaseSO.GetPriceOfArod(0, i, 0);
+            tempRodPriceText.text = string.Empty + rodsDatabaseSO.GetPriceOfARod(0, i, 0);
 
             // Rod 0's price label is hidden but still registered for animation.
             if (i == 0)

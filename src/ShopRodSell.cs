@@ -53,7 +53,7 @@ public class ShopRodSell : MonoBehaviour
             image.sprite = rodsDatabaseSO.GetImageOfARod(inventory.rodInInventory[rodIndex].worldMapLocalMapIndex, inventory.rodInInventory[rodIndex].rodIndex);
             // The price lookup also takes the current local map index, so the same rod can show a
             // different price depending on which map the shop is opened from.
-            text.text = string.Empty + rodsDatabaseSO.GetPriceOfArod(inventory.rodInInventory[rodIndex].worldMapLocalMapIndex, inventory.rodInInventory[rodIndex].rodIndex, GeneralInformationHolder.currentWorldMapLocalMapIndex);
+            text.text = string.Empty + rodsDatabaseSO.GetPriceOfARod(inventory.rodInInventory[rodIndex].worldMapLocalMapIndex, inventory.rodInInventory[rodIndex].rodIndex, GeneralInformationHolder.currentWorldMapLocalMapIndex);
         }
     }
 }

@@ -102,8 +102,8 @@ public class TouchAndHoldController : MonoBehaviour
 
 
     // set the touch and hold slider active status
-    public void SetTocuhAndHoldSliderActive(bool activeStatus)
+    public void SetTouchAndHoldSliderActive(bool activeStatus)
     {
         touchAndHoldSliderObj.SetActive(activeStatus);
-    } // SetTocuhAndHoldSliderActive()
+    } // SetTouchAndHoldSliderActive()
 } // TouchAndHoldController class

@@ -346,7 +346,7 @@ namespace Fishing.Tests
                 float end = draw % 4 < 2 ? 0f : 100f;
                 score.SetScoreFromCast(end);
                 score.SetScoreFromFight(end);
-                score.CalcuateFinalScore();
+                score.CalculateFinalScore();
                 result.fishFightResultName.text = null;
                 result.ShowResultSuccessful2(score.GetScoreFinal());
                 Fish fish = new[] { island.common, island.uncommon, island.rare, island.epic, island.legendary }.SelectMany(l => l)
