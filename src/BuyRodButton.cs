@@ -51,7 +51,7 @@ public class BuyRodButton : MonoBehaviour
             // The check uses >=, so an exact balance is enough to buy.
             if (softCurrencyController.GetSoftCurrency() >= rodsDatabaseSO.GetPriceOfARod(0, rodIndex, 0))
             {
-                shopConfirmationScreen.SetupScreen(true, true, "No", "Yes", rodsDatabaseSO.GetNameOfARod(0, rodIndex), "Do you want to buy this Fishing Rod?", rodsDatabaseSO.GetDescription(0, rodIndex), rodsDatabaseSO.GetImageOfARod(0, rodIndex), new UnityEngine.Events.UnityAction(BuyFishingLicense));
+                shopConfirmationScreen.SetupScreen(true, true, "No", "Yes", rodsDatabaseSO.GetNameOfARod(0, rodIndex), "Do you want to buy this Fishing Rod?", rodsDatabaseSO.GetDescription(0, rodIndex), rodsDatabaseSO.GetImageOfARod(0, rodIndex), new UnityEngine.Events.UnityAction(BuyRod));
             }
             else
             {
@@ -66,7 +66,7 @@ public class BuyRodButton : MonoBehaviour
     /// Yes-button callback for a rod. Funds are not rechecked here. Order: charge, add, refresh the
     /// currency text, refresh the Owned markers.
     /// </summary>
-    public void BuyFishingLicense()
+    public void BuyRod()
     {
         softCurrencyController.RemoveSoftCurrency(rodsDatabaseSO.GetPriceOfARod(0, rodIndex, 0));
         inventory.AddRod(0, rodIndex);

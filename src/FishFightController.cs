@@ -360,7 +360,7 @@ public class FishFightController : MonoBehaviour
                     scoreController.SetScoreFromFight((healthController.GetCurrentHealth() * 100) / healthController.GetMaxHealth());
                     scoreController.CalculateFinalScore();
 
-                    fishFightResult.ShowResultSuccessful2(scoreController.GetScoreFinal());
+                    fishFightResult.ShowResultSuccessful(scoreController.GetScoreFinal());
 
                     timeRemainingObj.SetActive(false);
 

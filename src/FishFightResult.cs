@@ -41,7 +41,7 @@ public class FishFightResult : MonoBehaviour
     /// Weighted random pick: a roll in [0, sum) is compared with each chance and reduced by it
     /// until it falls within one.
     /// </summary>
-    public void ShowResultSuccessful2(float scoreFinal)
+    public void ShowResultSuccessful(float scoreFinal)
     {
         int fishTypeChance = baitDatabaseSO.GetChanceForFishTypeOfABait(inventory.GetWorldMapLocalMapIndexOfEquippedBait(), inventory.GetBaitIndexOfEquippedBait());
         float fishPerFishTypeChanceIncrease = baitDatabaseSO.GetChanceIncreaseOfABait(inventory.GetWorldMapLocalMapIndexOfEquippedBait(), inventory.GetBaitIndexOfEquippedBait());
@@ -50,12 +50,12 @@ public class FishFightResult : MonoBehaviour
         // entry and nothing is caught or added.
         float sumOfChances = fishDatabase.GetSumOfChancesPerWorldMapLocalMap(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex, fishTypeChance, fishPerFishTypeChanceIncrease);
         var listOfChances = fishDatabase.GetListOfChancesPerWorldMapLocalMap(GeneralInformationHolder.currentWorldMapLocalMapIndex, GeneralInformationHolder.currentLocalMapIndex, fishTypeChance, fishPerFishTypeChanceIncrease);
-        float chanceDouble = Random.Range(0f, sumOfChances);
+        float roll = Random.Range(0f, sumOfChances);
 
         for (int i = 0; i < listOfChances.Count; i++)
         {
             // Using <= means a roll exactly on a boundary goes to the earlier entry.
-            if (chanceDouble - listOfChances[i] <= 0f)
+            if (roll - listOfChances[i] <= 0f)
             {
                 // Type and index are looked up from the chance value, so two entries with the same
                 // chance resolve to the same fish.
@@ -112,7 +112,7 @@ public class FishFightResult : MonoBehaviour
                 break;
             }
 
-            chanceDouble -= listOfChances[i];
+            roll -= listOfChances[i];
         }
 
         // The sound effect depends on the music setting; there is no separate switch for effects.

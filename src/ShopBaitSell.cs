@@ -15,14 +15,14 @@ public class ShopBaitSell : MonoBehaviour {
     private void OnEnable() {
         // Runs on each enable, including the first, and adds buttons without clearing earlier
         // ones.
-        InitialiseRodShopBuy();
+        InitialiseBaitShopSell();
     }
 
     /// <summary>
     /// Each entry prices the owned bait by its own map and bait index, with the current map passed
     /// as the pricing map.
     /// </summary>
-    void InitialiseRodShopBuy() {
+    void InitialiseBaitShopSell() {
         GameObject baitSellGameObject = null;
         GameObject baitSellImage = null;
         GameObject baitSellPrice = null;

@@ -15,10 +15,10 @@ public class ShopBoatSell : MonoBehaviour {
     private void OnEnable() {
         // No Start guard: runs on the first enable too, and adds buttons without clearing old
         // ones.
-        InitialiseBoatShopBuy();
+        InitialiseBoatShopSell();
     }
 
-    void InitialiseBoatShopBuy() {
+    void InitialiseBoatShopSell() {
         GameObject boatSellGameObject = null;
         GameObject boatSellImage = null;
         GameObject boatSellPrice = null;

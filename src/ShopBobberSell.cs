@@ -20,10 +20,10 @@ public class ShopBobberSell : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        InitialiseBobberShopBuy();
+        InitialiseBobberShopSell();
     }
 
-    private void InitialiseBobberShopBuy()
+    private void InitialiseBobberShopSell()
     {
         GameObject newBobber = null;
         GameObject bobberPhotoPanel = null;

@@ -35,7 +35,7 @@ public class ShopFishingLicenseSell : MonoBehaviour
 
     void InitializeShop()
     {
-        GameObject newFishPanel = null;
+        GameObject newFishingLicensePanel = null;
 
         Image newFishingLicenseImage = null;
         Text newFishingLicensePrice = null;
@@ -48,13 +48,13 @@ public class ShopFishingLicenseSell : MonoBehaviour
         {
             // Parenting after Instantiate keeps the world position, and the layout group places
             // the row.
-            newFishPanel = Instantiate(fishPanel, shopContentPanel.transform.position, Quaternion.identity);
-            newFishPanel.transform.SetParent(shopContentPanel.transform);
-            newFishPanel.GetComponent<RectTransform>().localScale = Vector3.one;
+            newFishingLicensePanel = Instantiate(fishPanel, shopContentPanel.transform.position, Quaternion.identity);
+            newFishingLicensePanel.transform.SetParent(shopContentPanel.transform);
+            newFishingLicensePanel.GetComponent<RectTransform>().localScale = Vector3.one;
 
-            newFishingLicenseImage = newFishPanel.transform.Find("FishingLicenseImage(Image)").GetComponent<Image>();
-            newFishingLicensePrice = newFishPanel.transform.Find("FishingLicensePrice(Text)").GetComponent<Text>();
-            newFishingLicenseOwnedImage = newFishPanel.transform.Find("Owned(Image)").gameObject;
+            newFishingLicenseImage = newFishingLicensePanel.transform.Find("FishingLicenseImage(Image)").GetComponent<Image>();
+            newFishingLicensePrice = newFishingLicensePanel.transform.Find("FishingLicensePrice(Text)").GetComponent<Text>();
+            newFishingLicenseOwnedImage = newFishingLicensePanel.transform.Find("Owned(Image)").gameObject;
 
 
 

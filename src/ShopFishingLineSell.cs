@@ -20,10 +20,10 @@ public class ShopFishingLineSell : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        InitialiseFishingLineShopBuy();
+        InitialiseFishingLineShopSell();
     }
 
-    void InitialiseFishingLineShopBuy()
+    void InitialiseFishingLineShopSell()
     {
         GameObject tempFishingLineSellButton = null;
         Image tempFishingLineButtonImage = null;

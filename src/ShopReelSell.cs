@@ -19,10 +19,10 @@ public class ShopReelSell : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        InitialiseReelShopBuy();
+        InitialiseReelShopSell();
     }
 
-    void InitialiseReelShopBuy()
+    void InitialiseReelShopSell()
     {
         GameObject tempReelSellButton = null;
         Image tempReelButtonImage = null;

@@ -18,12 +18,12 @@ public class ShopRodSell : MonoBehaviour
 
     private void OnEnable()
     {
-        InitialiseRodShopBuy();
+        InitialiseRodShopSell();
     }
 
-    private void InitialiseRodShopBuy()
+    private void InitialiseRodShopSell()
     {
-        GameObject newrodButton = null;
+        GameObject newRodButton = null;
 
         Image image = null;
         Text text = null;
@@ -35,25 +35,25 @@ public class ShopRodSell : MonoBehaviour
 
         // Buttons from earlier enables stay under the panel, so enabling the shop again adds
         // another full set of buttons.
-        for (int rodIndex = 0; rodIndex < inventory.rodInInventory.Count; rodIndex++)
+        for (int i = 0; i < inventory.rodInInventory.Count; i++)
         {
-            newrodButton = Instantiate(rodSellButton, shopContetPanel.transform.position, Quaternion.identity);
+            newRodButton = Instantiate(rodSellButton, shopContetPanel.transform.position, Quaternion.identity);
             // The button is spawned at the panel's position and then parented, so layout comes
             // from the panel; the scale is reset to one after parenting.
-            newrodButton.transform.SetParent(shopContetPanel.transform);
-            newrodButton.GetComponent<RectTransform>().localScale = Vector3.one;
+            newRodButton.transform.SetParent(shopContetPanel.transform);
+            newRodButton.GetComponent<RectTransform>().localScale = Vector3.one;
 
-            buyRodButton = newrodButton.GetComponent<BuyRodButton>();
+            buyRodButton = newRodButton.GetComponent<BuyRodButton>();
 
             // The prefab must have children named exactly RodImage(Image) and RodPrice(Text); Find
             // returns null otherwise.
-            image = newrodButton.transform.Find("RodImage(Image)").GetComponent<Image>();
-            text = newrodButton.transform.Find("RodPrice(Text)").GetComponent<Text>();
+            image = newRodButton.transform.Find("RodImage(Image)").GetComponent<Image>();
+            text = newRodButton.transform.Find("RodPrice(Text)").GetComponent<Text>();
 
-            image.sprite = rodsDatabaseSO.GetImageOfARod(inventory.rodInInventory[rodIndex].worldMapLocalMapIndex, inventory.rodInInventory[rodIndex].rodIndex);
+            image.sprite = rodsDatabaseSO.GetImageOfARod(inventory.rodInInventory[i].worldMapLocalMapIndex, inventory.rodInInventory[i].rodIndex);
             // The price lookup also takes the current local map index, so the same rod can show a
             // different price depending on which map the shop is opened from.
-            text.text = string.Empty + rodsDatabaseSO.GetPriceOfARod(inventory.rodInInventory[rodIndex].worldMapLocalMapIndex, inventory.rodInInventory[rodIndex].rodIndex, GeneralInformationHolder.currentWorldMapLocalMapIndex);
+            text.text = string.Empty + rodsDatabaseSO.GetPriceOfARod(inventory.rodInInventory[i].worldMapLocalMapIndex, inventory.rodInInventory[i].rodIndex, GeneralInformationHolder.currentWorldMapLocalMapIndex);
         }
     }
 }

@@ -348,7 +348,7 @@ namespace Fishing.Tests
                 score.SetScoreFromFight(end);
                 score.CalculateFinalScore();
                 result.fishFightResultName.text = null;
-                result.ShowResultSuccessful2(score.GetScoreFinal());
+                result.ShowResultSuccessful(score.GetScoreFinal());
                 Fish fish = new[] { island.common, island.uncommon, island.rare, island.epic, island.legendary }.SelectMany(l => l)
                     .Single(f => f.fishName == result.fishFightResultName.text);
                 Assert.Equal((end == 0f ? fish.sizeMin : fish.sizeMax).ToString("F1") + " CM", result.fishFightResultSize.text);
