@@ -411,7 +411,7 @@ public class FishDatabaseSO : ScriptableObject
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].common.Count; i++)
         {
             sum += fishPerLocalMap[worldMapLocalMapIndex].common[i].chancePerLocalMap[localMapIndex];
-            if (chanceForFishType == 0)
+            if (chanceForFishType == (int)FishType.Common)
             {
                 sum += chanceIncrease;
             }
@@ -419,7 +419,7 @@ public class FishDatabaseSO : ScriptableObject
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].uncommon.Count; i++)
         {
             sum += fishPerLocalMap[worldMapLocalMapIndex].uncommon[i].chancePerLocalMap[localMapIndex];
-            if (chanceForFishType == 1)
+            if (chanceForFishType == (int)FishType.Uncommon)
             {
                 sum += chanceIncrease;
             }
@@ -427,7 +427,7 @@ public class FishDatabaseSO : ScriptableObject
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].rare.Count; i++)
         {
             sum += fishPerLocalMap[worldMapLocalMapIndex].rare[i].chancePerLocalMap[localMapIndex];
-            if (chanceForFishType == 2)
+            if (chanceForFishType == (int)FishType.Rare)
             {
                 sum += chanceIncrease;
             }
@@ -435,7 +435,7 @@ public class FishDatabaseSO : ScriptableObject
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].epic.Count; i++)
         {
             sum += fishPerLocalMap[worldMapLocalMapIndex].epic[i].chancePerLocalMap[localMapIndex];
-            if (chanceForFishType == 3)
+            if (chanceForFishType == (int)FishType.Epic)
             {
                 sum += chanceIncrease;
             }
@@ -443,7 +443,7 @@ public class FishDatabaseSO : ScriptableObject
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].legendary.Count; i++)
         {
             sum += fishPerLocalMap[worldMapLocalMapIndex].legendary[i].chancePerLocalMap[localMapIndex];
-            if (chanceForFishType == 4)
+            if (chanceForFishType == (int)FishType.Legendary)
             {
                 sum += chanceIncrease;
             }
@@ -463,7 +463,7 @@ public class FishDatabaseSO : ScriptableObject
 
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].common.Count; i++)
         {
-            if (chanceForFishType == 0)
+            if (chanceForFishType == (int)FishType.Common)
             {
                 list.Add(fishPerLocalMap[worldMapLocalMapIndex].common[i].chancePerLocalMap[localMapIndex] + chanceIncrease);
             }
@@ -475,7 +475,7 @@ public class FishDatabaseSO : ScriptableObject
         }
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].uncommon.Count; i++)
         {
-            if (chanceForFishType == 1)
+            if (chanceForFishType == (int)FishType.Uncommon)
             {
                 list.Add(fishPerLocalMap[worldMapLocalMapIndex].uncommon[i].chancePerLocalMap[localMapIndex] + chanceIncrease);
             }
@@ -486,7 +486,7 @@ public class FishDatabaseSO : ScriptableObject
         }
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].rare.Count; i++)
         {
-            if (chanceForFishType == 2)
+            if (chanceForFishType == (int)FishType.Rare)
             {
                 list.Add(fishPerLocalMap[worldMapLocalMapIndex].rare[i].chancePerLocalMap[localMapIndex] + chanceIncrease);
             }
@@ -497,7 +497,7 @@ public class FishDatabaseSO : ScriptableObject
         }
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].epic.Count; i++)
         {
-            if (chanceForFishType == 3)
+            if (chanceForFishType == (int)FishType.Epic)
             {
                 list.Add(fishPerLocalMap[worldMapLocalMapIndex].epic[i].chancePerLocalMap[localMapIndex] + chanceIncrease);
             }
@@ -508,7 +508,7 @@ public class FishDatabaseSO : ScriptableObject
         }
         for (int i = 0; i < fishPerLocalMap[worldMapLocalMapIndex].legendary.Count; i++)
         {
-            if (chanceForFishType == 4)
+            if (chanceForFishType == (int)FishType.Legendary)
             {
                 list.Add(fishPerLocalMap[worldMapLocalMapIndex].legendary[i].chancePerLocalMap[localMapIndex] + chanceIncrease);
             }
@@ -559,7 +559,7 @@ public class FishDatabaseSO : ScriptableObject
     /// </summary>
     public int GetFishTypeBasedOnChance(int worldMapLocalMapIndex, int localMapIndex, float chance, int chanceForFishType, float chanceIncrease)
     {
-        if (chanceForFishType == 0)
+        if (chanceForFishType == (int)FishType.Common)
         {
             // Checks go in rarity order and the first match wins, so two fish in different
             // rarities sharing the same weight always resolve to the lower rarity.
@@ -575,7 +575,7 @@ public class FishDatabaseSO : ScriptableObject
                 return (int)FishType.Common;
             }
         }
-        if (chanceForFishType == 1)
+        if (chanceForFishType == (int)FishType.Uncommon)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].uncommon.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
@@ -589,7 +589,7 @@ public class FishDatabaseSO : ScriptableObject
                 return (int)FishType.Uncommon;
             }
         }
-        if (chanceForFishType == 2)
+        if (chanceForFishType == (int)FishType.Rare)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].rare.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
@@ -603,7 +603,7 @@ public class FishDatabaseSO : ScriptableObject
                 return (int)FishType.Rare;
             }
         }
-        if (chanceForFishType == 3)
+        if (chanceForFishType == (int)FishType.Epic)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].epic.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
@@ -618,7 +618,7 @@ public class FishDatabaseSO : ScriptableObject
             }
 
         }
-        if (chanceForFishType == 4)
+        if (chanceForFishType == (int)FishType.Legendary)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].legendary.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
@@ -647,7 +647,7 @@ public class FishDatabaseSO : ScriptableObject
     /// </summary>
     public int GetFishIndexInTypeBasedOnChance(int worldMapLocalMapIndex, int localMapIndex, float chance, int chanceForFishType, float chanceIncrease)
     {
-        if (chanceForFishType == 0)
+        if (chanceForFishType == (int)FishType.Common)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].common.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
@@ -661,7 +661,7 @@ public class FishDatabaseSO : ScriptableObject
                 return (int)fishPerLocalMap[worldMapLocalMapIndex].common.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
             }
         }
-        if (chanceForFishType == 1)
+        if (chanceForFishType == (int)FishType.Uncommon)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].uncommon.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
@@ -675,7 +675,7 @@ public class FishDatabaseSO : ScriptableObject
                 return (int)fishPerLocalMap[worldMapLocalMapIndex].uncommon.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
             }
         }
-        if (chanceForFishType == 2)
+        if (chanceForFishType == (int)FishType.Rare)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].rare.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
@@ -689,7 +689,7 @@ public class FishDatabaseSO : ScriptableObject
                 return (int)fishPerLocalMap[worldMapLocalMapIndex].rare.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
             }
         }
-        if (chanceForFishType == 3)
+        if (chanceForFishType == (int)FishType.Epic)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].epic.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
@@ -704,7 +704,7 @@ public class FishDatabaseSO : ScriptableObject
             }
 
         }
-        if (chanceForFishType == 4)
+        if (chanceForFishType == (int)FishType.Legendary)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].legendary.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {

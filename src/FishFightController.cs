@@ -63,7 +63,7 @@ public class FishFightController : MonoBehaviour
         StartCoroutine(SetFightPhase(-1));
 
         music = GameObject.Find("Music").GetComponent<Music>();
-        StartCoroutine(music.CrossfadeBackgroundMusic(1));
+        StartCoroutine(music.CrossfadeBackgroundMusic((int)Music.BackgroundMusicNames.WAITING_FOR_FISH));
 
         // Frequencies are the seconds a hold or release phase lasts, read for the current local
         // map; they are read again on every reset to -1.
@@ -322,7 +322,7 @@ public class FishFightController : MonoBehaviour
                     // by setting isFishOnHook.
                     if (lastFightPhase == -3)
                     {
-                        StartCoroutine(music.CrossfadeBackgroundMusic(2));
+                        StartCoroutine(music.CrossfadeBackgroundMusic((int)Music.BackgroundMusicNames.FISH_ON_HOOK));
 
                         touchAndHoldController.SetTouchAndHoldButtonHold();
                         touchAndHoldController.SetTouchAndHoldSliderValue(0f);
@@ -349,7 +349,7 @@ public class FishFightController : MonoBehaviour
                 }
             case 2:
                 {
-                    StartCoroutine(music.CrossfadeBackgroundMusic(1));
+                    StartCoroutine(music.CrossfadeBackgroundMusic((int)Music.BackgroundMusicNames.WAITING_FOR_FISH));
 
                     touchAndHoldController.SetTouchAndHoldSliderActive(false);
                     healthController.SetHealthSliderActive(false);
@@ -374,7 +374,7 @@ public class FishFightController : MonoBehaviour
                 }
             case 3:
                 {
-                    StartCoroutine(music.CrossfadeBackgroundMusic(1));
+                    StartCoroutine(music.CrossfadeBackgroundMusic((int)Music.BackgroundMusicNames.WAITING_FOR_FISH));
 
                     touchAndHoldController.SetTouchAndHoldSliderActive(false);
                     healthController.SetHealthSliderActive(false);

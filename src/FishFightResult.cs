@@ -72,31 +72,31 @@ public class FishFightResult : MonoBehaviour
                 // fishType 0–4 sets a rarity label; any other value keeps the previous text.
                 switch (fishType)
                 {
-                    case 0:
+                    case (int)FishType.Common:
                         {
                             fishFightResultRarity.text = "Common";
 
                             break;
                         }
-                    case 1:
+                    case (int)FishType.Uncommon:
                         {
                             fishFightResultRarity.text = "Uncommon";
 
                             break;
                         }
-                    case 2:
+                    case (int)FishType.Rare:
                         {
                             fishFightResultRarity.text = "Rare";
 
                             break;
                         }
-                    case 3:
+                    case (int)FishType.Epic:
                         {
                             fishFightResultRarity.text = "Epic";
 
                             break;
                         }
-                    case 4:
+                    case (int)FishType.Legendary:
                         {
                             fishFightResultRarity.text = "Legendary";
 
@@ -137,7 +137,7 @@ public class FishFightResult : MonoBehaviour
     private void ActivateFishFightResultPanel(int fishType, int fishIndexInType, float tempSize, float tempWeight)
     {
         // -1 is the sentinel for a failed fight and shows the fixed boot result.
-        if (fishType != -1)
+        if (fishType != (int)FishType.NONE)
         {
             fishFightResultName.text = fishDatabase.GetNameOfAFish(GeneralInformationHolder.currentWorldMapLocalMapIndex, fishType, fishIndexInType);
             fishFightResultImage.sprite = fishDatabase.GetImageOfAFish(GeneralInformationHolder.currentWorldMapLocalMapIndex, fishType, fishIndexInType);
@@ -160,7 +160,7 @@ public class FishFightResult : MonoBehaviour
         fishFightResultRarityObj.SetActive(false);
 
         fishFightResultPanel.SetActive(true);
-        ActivateFishFightResultPanel(-1, 0, 0f, 0f);
+        ActivateFishFightResultPanel((int)FishType.NONE, 0, 0f, 0f);
 
         if (GeneralInformationHolder.isMusic)
         {

@@ -124,10 +124,10 @@ public class MapButtonInfo : MonoBehaviour
 
 
                 // if the tutorial for local map is not shown
-                if (!uITutorialPerScreen.GetIsTutorialShown_MainMenu(2))
+                if (!uITutorialPerScreen.GetIsTutorialShown_MainMenu((int)UITutorialPerScreen.MainMenuScreenType.ISLAND))
                 {
-                    uITutorialPerScreen.SetTutorialScreenActive(2);
-                    uITutorialPerScreen.SetIsTutorialShown_MainMenu(2);
+                    uITutorialPerScreen.SetTutorialScreenActive((int)UITutorialPerScreen.MainMenuScreenType.ISLAND);
+                    uITutorialPerScreen.SetIsTutorialShown_MainMenu((int)UITutorialPerScreen.MainMenuScreenType.ISLAND);
                 }
                 // Saves tutorial state on each click, even when nothing changed.
                 uITutorialPerScreen.Save();

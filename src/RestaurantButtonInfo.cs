@@ -36,10 +36,10 @@ public class RestaurantButtonInfo : MonoBehaviour
         worldMapPanel.SetActive(false);
 
         // Tutorial screen 3 is shown only the first time a restaurant is opened.
-        if (!uITutorialPerScreen.GetIsTutorialShown_MainMenu(3))
+        if (!uITutorialPerScreen.GetIsTutorialShown_MainMenu((int)UITutorialPerScreen.MainMenuScreenType.RESTAURANT))
         {
-            uITutorialPerScreen.SetTutorialScreenActive(3);
-            uITutorialPerScreen.SetIsTutorialShown_MainMenu(3);
+            uITutorialPerScreen.SetTutorialScreenActive((int)UITutorialPerScreen.MainMenuScreenType.RESTAURANT);
+            uITutorialPerScreen.SetIsTutorialShown_MainMenu((int)UITutorialPerScreen.MainMenuScreenType.RESTAURANT);
         }
     }
 }

@@ -40,10 +40,10 @@ public class RestaurantConfirmationScreen : MonoBehaviour
     public void SetupScreen(int newFishWorldMapLocalMapIndex, int newFishType, int newFishIndexInType, SellFishButton newSellFishButton)
     {
         // Tutorial screen 4 is shown only on first use.
-        if (!uITutorialPerScreen.GetIsTutorialShown_MainMenu(4))
+        if (!uITutorialPerScreen.GetIsTutorialShown_MainMenu((int)UITutorialPerScreen.MainMenuScreenType.RESTAURANT_SELL))
         {
-            uITutorialPerScreen.SetTutorialScreenActive(4);
-            uITutorialPerScreen.SetIsTutorialShown_MainMenu(4);
+            uITutorialPerScreen.SetTutorialScreenActive((int)UITutorialPerScreen.MainMenuScreenType.RESTAURANT_SELL);
+            uITutorialPerScreen.SetIsTutorialShown_MainMenu((int)UITutorialPerScreen.MainMenuScreenType.RESTAURANT_SELL);
         }
 
         sellFishButton = newSellFishButton;
@@ -70,19 +70,19 @@ public class RestaurantConfirmationScreen : MonoBehaviour
         // fishType indexes rarity from 0 to 4; any other value leaves the previous text.
         switch (fishType)
         {
-            case 0:
+            case (int)FishType.Common:
                 fishRarityText.text = "Common";
                 break;
-            case 1:
+            case (int)FishType.Uncommon:
                 fishRarityText.text = "Uncommon";
                 break;
-            case 2:
+            case (int)FishType.Rare:
                 fishRarityText.text = "Rare";
                 break;
-            case 3:
+            case (int)FishType.Epic:
                 fishRarityText.text = "Epic";
                 break;
-            case 4:
+            case (int)FishType.Legendary:
                 fishRarityText.text = "Legendary";
                 break;
             default:

@@ -45,10 +45,10 @@ public class ShopButtonInfo : MonoBehaviour
         worldMapPanel.SetActive(false);
         // Tutorial screen 5 is shown only the first time a shop is opened and then marked as
         // shown.
-        if (!uITutorialPerScreen.GetIsTutorialShown_MainMenu(5))
+        if (!uITutorialPerScreen.GetIsTutorialShown_MainMenu((int)UITutorialPerScreen.MainMenuScreenType.SHOP))
         {
-            uITutorialPerScreen.SetTutorialScreenActive(5);
-            uITutorialPerScreen.SetIsTutorialShown_MainMenu(5);
+            uITutorialPerScreen.SetTutorialScreenActive((int)UITutorialPerScreen.MainMenuScreenType.SHOP);
+            uITutorialPerScreen.SetIsTutorialShown_MainMenu((int)UITutorialPerScreen.MainMenuScreenType.SHOP);
         }
     } // OnClick()
 } // ShopButtonInfo class

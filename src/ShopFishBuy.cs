@@ -46,7 +46,7 @@ public class ShopFishBuy : MonoBehaviour
             for (int i = 0; i < fishData.common.Count; i++)
             {
                 index++;
-                prices[index].text = "" + shopMain.GetPriceOfAFish(0, i);
+                prices[index].text = "" + shopMain.GetPriceOfAFish((int)FishType.Common, i);
             }
         }
 
@@ -56,7 +56,7 @@ public class ShopFishBuy : MonoBehaviour
             for (int i = 0; i < fishData.uncommon.Count; i++)
             {
                 index++;
-                prices[index].text = "" + shopMain.GetPriceOfAFish(1, i);
+                prices[index].text = "" + shopMain.GetPriceOfAFish((int)FishType.Uncommon, i);
             }
         }
 
@@ -66,7 +66,7 @@ public class ShopFishBuy : MonoBehaviour
             for (int i = 0; i < fishData.rare.Count; i++)
             {
                 index++;
-                prices[index].text = "" + shopMain.GetPriceOfAFish(2, i);
+                prices[index].text = "" + shopMain.GetPriceOfAFish((int)FishType.Rare, i);
             }
         }
 
@@ -76,7 +76,7 @@ public class ShopFishBuy : MonoBehaviour
             for (int i = 0; i < fishData.epic.Count; i++)
             {
                 index++;
-                prices[index].text = "" + shopMain.GetPriceOfAFish(3, i);
+                prices[index].text = "" + shopMain.GetPriceOfAFish((int)FishType.Epic, i);
             }
         }
 
@@ -86,7 +86,7 @@ public class ShopFishBuy : MonoBehaviour
             for (int i = 0; i < fishData.legendary.Count; i++)
             {
                 index++;
-                prices[index].text = "" + shopMain.GetPriceOfAFish(4, i);
+                prices[index].text = "" + shopMain.GetPriceOfAFish((int)FishType.Legendary, i);
             }
         }
 

@@ -11,8 +11,7 @@ using UnityEngine;
 public class UITutorialPerScreen : MonoBehaviour
 {
     /// <summary>
-    /// The main-menu screen indexes. The map, restaurant and shop buttons pass 2 to 5 as plain
-    /// ints; index 0 has no tutorial.
+    /// The main-menu screen indexes, passed as ints; index 0 has no tutorial.
     /// </summary>
     public enum MainMenuScreenType
     {
