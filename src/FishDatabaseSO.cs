@@ -651,56 +651,56 @@ public class FishDatabaseSO : ScriptableObject
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].common.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].common.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
+                return fishPerLocalMap[worldMapLocalMapIndex].common.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
             }
         }
         else
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].common.Exists(x => x.chancePerLocalMap[localMapIndex] == chance))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].common.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
+                return fishPerLocalMap[worldMapLocalMapIndex].common.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
             }
         }
         if (chanceForFishType == (int)FishType.Uncommon)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].uncommon.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].uncommon.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
+                return fishPerLocalMap[worldMapLocalMapIndex].uncommon.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
             }
         }
         else
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].uncommon.Exists(x => x.chancePerLocalMap[localMapIndex] == chance))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].uncommon.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
+                return fishPerLocalMap[worldMapLocalMapIndex].uncommon.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
             }
         }
         if (chanceForFishType == (int)FishType.Rare)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].rare.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].rare.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
+                return fishPerLocalMap[worldMapLocalMapIndex].rare.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
             }
         }
         else
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].rare.Exists(x => x.chancePerLocalMap[localMapIndex] == chance))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].rare.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
+                return fishPerLocalMap[worldMapLocalMapIndex].rare.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
             }
         }
         if (chanceForFishType == (int)FishType.Epic)
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].epic.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].epic.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
+                return fishPerLocalMap[worldMapLocalMapIndex].epic.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
             }
         }
         else
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].epic.Exists(x => x.chancePerLocalMap[localMapIndex] == chance))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].epic.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
+                return fishPerLocalMap[worldMapLocalMapIndex].epic.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
             }
 
         }
@@ -708,14 +708,14 @@ public class FishDatabaseSO : ScriptableObject
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].legendary.Exists(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)))
             {
-                return (int)(fishPerLocalMap[worldMapLocalMapIndex].legendary.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease)));
+                return fishPerLocalMap[worldMapLocalMapIndex].legendary.FindIndex(x => Mathf.Approximately(x.chancePerLocalMap[localMapIndex], chance - chanceIncrease));
             }
         }
         else
         {
             if (fishPerLocalMap[worldMapLocalMapIndex].legendary.Exists(x => x.chancePerLocalMap[localMapIndex] == chance))
             {
-                return (int)fishPerLocalMap[worldMapLocalMapIndex].legendary.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
+                return fishPerLocalMap[worldMapLocalMapIndex].legendary.FindIndex(x => x.chancePerLocalMap[localMapIndex] == chance);
             }
 
         }

@@ -83,11 +83,8 @@ public class FishMovement : MonoBehaviour
 
     public float OutQuintic(float k)
     {
-        float b2 = 1;
-        float start = 0;
-        float finish = b2 - start;
         // --k changes the local copy first, giving 1 + (k−1)^5: 0 at k=0 and 1 at k=1.
-        return start + (finish * (--k * k * k * k * k + 1));
+        return --k * k * k * k * k + 1;
     }
 
     private float OutBounce(float k)

@@ -52,7 +52,7 @@ public class InventoryBait : MonoBehaviour {
 
         // A fresh list on every build keeps the check-mark indexes aligned with the buttons just
         // made, not with earlier ones.
-        baitInvetoryEquippedImage = new List<GameObject>();     // NEW
+        baitInvetoryEquippedImage = new List<GameObject>();
 
         for (int i = 0; i < inventory.baitInInventory.Count; i++) {
 

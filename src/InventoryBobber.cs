@@ -49,7 +49,7 @@ public class InventoryBobber : MonoBehaviour {
         Text bobberInvetoryActualName = null;
 
         // A new list each build keeps check-mark indexes aligned with the buttons just created.
-        bobberInvetoryEquippedImage = new List<GameObject>();     // NEW
+        bobberInvetoryEquippedImage = new List<GameObject>();
 
         for (int i = 0; i < inventory.bobberInInventory.Count; i++) {
 

@@ -16,8 +16,6 @@ public class SellFishButton : MonoBehaviour
 
     private SoftCurrencyController softCurrencyController;
 
-    private SellFishButton sellFishButton;
-
     private int worldMapLocalMapIndex;
     private int fishType;
     private int fishIndexInType;
@@ -28,8 +26,6 @@ public class SellFishButton : MonoBehaviour
     {
         inventory = GameObject.Find("Inventory").GetComponent<Inventory>();
         softCurrencyController = GameObject.Find("SoftCurrencyController").GetComponent<SoftCurrencyController>();
-
-        sellFishButton = this.GetComponent<SellFishButton>();
     }
 
     public void SetConfirmationScreen(RestaurantConfirmationScreen newRestaurantConfirmationScreen)
@@ -39,7 +35,7 @@ public class SellFishButton : MonoBehaviour
 
     public void InitializeConfirmationScreen()
     {
-        restaurantConfirmationScreen.SetupScreen(worldMapLocalMapIndex, fishType, fishIndexInType, sellFishButton);
+        restaurantConfirmationScreen.SetupScreen(worldMapLocalMapIndex, fishType, fishIndexInType, this);
     }
 
     public void SetIndexes(int newWorldMapLocalMapIndex, int newFishType, int newFishIndexInType)
@@ -67,7 +63,7 @@ public class SellFishButton : MonoBehaviour
         {
             inventory.DecreaseFishAmount(worldMapLocalMapIndex, fishType, fishIndexInType, soldAmount);
             // This label shows the raw float, unlike the one-decimal "Kg" format used elsewhere.
-            fishOwnedAmount.text = "" + inventory.GetOwnedAmountOfAFish(worldMapLocalMapIndex, fishType, fishIndexInType) + "";
+            fishOwnedAmount.text = "" + inventory.GetOwnedAmountOfAFish(worldMapLocalMapIndex, fishType, fishIndexInType);
         }
     }
 }

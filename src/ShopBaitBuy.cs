@@ -61,7 +61,7 @@ public class ShopBaitBuy : MonoBehaviour {
         ShopConfirmationScreen shopConfirmationScreen = GameObject.Find("Shop(Panel)").transform.GetComponentInChildren<ShopConfirmationScreen>(true);
 
         // Rebuilt with the buttons so index i is always the ith bait of map 0.
-        baitBuyOwnedImage = new List<GameObject>();     // NEW
+        baitBuyOwnedImage = new List<GameObject>();
 
         for (int i = 0; i < baitDatabaseSO.baitPerWorldMapLocalMap[0].bait.Count; i++) {
 

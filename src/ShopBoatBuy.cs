@@ -60,7 +60,7 @@ public class ShopBoatBuy : MonoBehaviour {
         ShopConfirmationScreen shopConfirmationScreen = GameObject.Find("Shop(Panel)").transform.GetComponentInChildren<ShopConfirmationScreen>(true);
 
         // Rebuilt with the buttons so index i matches boat i of the current map.
-        boatBuyOwnedImage = new List<GameObject>();     // NEW
+        boatBuyOwnedImage = new List<GameObject>();
 
         for (int i = 0; i < boatDatabaseSO.boatPerWorldMapLocalMap[GeneralInformationHolder.currentWorldMapLocalMapIndex].boat.Count; i++) {
 

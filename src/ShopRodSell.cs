@@ -27,7 +27,6 @@ public class ShopRodSell : MonoBehaviour
 
         Image image = null;
         Text text = null;
-        BuyRodButton buyRodButton = null;
 
         // get confirmation screen here
         ShopConfirmationScreen shopConfirmationScreen = GameObject.Find("Shop(Panel)").transform.GetComponentInChildren<ShopConfirmationScreen>(true);
@@ -42,8 +41,6 @@ public class ShopRodSell : MonoBehaviour
             // from the panel; the scale is reset to one after parenting.
             newRodButton.transform.SetParent(shopContetPanel.transform);
             newRodButton.GetComponent<RectTransform>().localScale = Vector3.one;
-
-            buyRodButton = newRodButton.GetComponent<BuyRodButton>();
 
             // The prefab must have children named exactly RodImage(Image) and RodPrice(Text); Find
             // returns null otherwise.

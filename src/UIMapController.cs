@@ -91,9 +91,6 @@ public class UIMapController : MonoBehaviour
         Image backgroundImage = background.GetComponent<Image>();
         backgroundImage.sprite = chaptersDatabaseSO.worldMaps[worldMapIndex].worldMapImage;
 
-        // Set Container
-        UIAnimation backgroundAnim = background.GetComponent<UIAnimation>();
-
         // Loop to generate children objects (map local button)
         for (int i = 0; i < chaptersDatabaseSO.worldMaps[worldMapIndex].worldMapLocalMaps.Count; i++)
         {
