@@ -42,25 +42,25 @@ public class EquipFishButton : MonoBehaviour
 
     public void InitializeConfirmationScreen()
     {
-        string tempString = string.Empty;
+        string rarityText = string.Empty;
 
         // Unknown type values leave the rarity label empty.
         switch (inventory.GetFishTypeOfAFish(fishIndex))
         {
             case (int)FishType.Common:
-                tempString = "Common";
+                rarityText = "Common";
                 break;
             case (int)FishType.Uncommon:
-                tempString = "Uncommon";
+                rarityText = "Uncommon";
                 break;
             case (int)FishType.Rare:
-                tempString = "Rare";
+                rarityText = "Rare";
                 break;
             case (int)FishType.Epic:
-                tempString = "Epic";
+                rarityText = "Epic";
                 break;
             case (int)FishType.Legendary:
-                tempString = "Legendary";
+                rarityText = "Legendary";
                 break;
         }
 
@@ -68,7 +68,7 @@ public class EquipFishButton : MonoBehaviour
         inventoryConfirmationScreen.SetupScreen("CLOSE", fishDatabaseSO.GetNameOfAFish(inventory.GetWorldMapLocalMapIndexOfAFish(fishIndex), inventory.GetFishTypeOfAFish(fishIndex), 
             inventory.GetIndexInTypeOfAFish(fishIndex)), inventory.GetOwnedAmountOfAFish(inventory.GetWorldMapLocalMapIndexOfAFish(fishIndex), inventory.GetFishTypeOfAFish(fishIndex),   
             inventory.GetIndexInTypeOfAFish(fishIndex)).ToString("F1") + "Kg", fishDatabaseSO.GetImageOfAFish(inventory.GetWorldMapLocalMapIndexOfAFish(fishIndex), inventory.GetFishTypeOfAFish(fishIndex),       
-            inventory.GetIndexInTypeOfAFish(fishIndex)), true, tempString, null);
+            inventory.GetIndexInTypeOfAFish(fishIndex)), true, rarityText, null);
 
     }
 }

@@ -134,15 +134,15 @@ public class FishFightResult : MonoBehaviour
         ActivateFishFightResultPanel(cheatFishType, cheatFishIndex, 1f, 2f);
     }
 
-    private void ActivateFishFightResultPanel(int fishType, int fishIndexInType, float tempSize, float tempWeight)
+    private void ActivateFishFightResultPanel(int fishType, int fishIndexInType, float size, float weight)
     {
         // -1 is the sentinel for a failed fight and shows the fixed boot result.
         if (fishType != (int)FishType.NONE)
         {
             fishFightResultName.text = fishDatabase.GetNameOfAFish(GeneralInformationHolder.currentWorldMapLocalMapIndex, fishType, fishIndexInType);
             fishFightResultImage.sprite = fishDatabase.GetImageOfAFish(GeneralInformationHolder.currentWorldMapLocalMapIndex, fishType, fishIndexInType);
-            fishFightResultSize.text = tempSize.ToString("F1") + " CM";
-            fishFightResultWeight.text = tempWeight.ToString("F1") + " KG";
+            fishFightResultSize.text = size.ToString("F1") + " CM";
+            fishFightResultWeight.text = weight.ToString("F1") + " KG";
         }
         else
         {

@@ -13,7 +13,7 @@ public class FishMovement : MonoBehaviour
 
     private bool fishCanMove = false;
 
-    private float count;
+    private float easingTime;
 
     private void Awake()
     {
@@ -35,7 +35,7 @@ public class FishMovement : MonoBehaviour
     private void GenerateTargetPosition()
     {
         // Resets the easing time so each leg starts from the beginning of the curve.
-        count = 0;
+        easingTime = 0;
         // Targets are only on the x axis within [-1, 1], the range fed to the rod's FishPozitionX.
         fishTargetPosition = new Vector3(Random.Range(-1f, 1f), 0, 0);
     }
@@ -47,11 +47,11 @@ public class FishMovement : MonoBehaviour
 
     public void MoveToTargetPosition()
     {
-        count += Time.deltaTime;
+        easingTime += Time.deltaTime;
 
         // The easing output is the step distance per frame, not a position; with a divisor of
         // 100000/speed, k stays near 0, so OutQuintic is about 5k and the steps are tiny.
-        fishPosition = Vector3.MoveTowards(fishPosition, fishTargetPosition, OutQuintic(count / (100000f / fishMovementSpeed)));
+        fishPosition = Vector3.MoveTowards(fishPosition, fishTargetPosition, OutQuintic(easingTime / (100000f / fishMovementSpeed)));
 
         // The 0.1 tolerance ends a leg before the exact target.
         if (Vector3.Distance(fishPosition, fishTargetPosition) <= 0.1f)
