@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Fishing.Tests
 {
-    /// <summary>Jobs 20-21: the coin-pack panel and buying a pack.</summary>
+    /// <summary>The coin-pack panel and buying a pack.</summary>
     public class CoinPackTests
     {
         static readonly int[] Coins = { 5000, 20000, 60000, 150000, 1000000 };
@@ -20,7 +20,7 @@ namespace Fishing.Tests
             return controller.products.WithID("com.bratatro.fishing.pack" + pack);
         }
 
-        /// <summary>Job 20: the store is initialised at start, so the IAP button opens the panel; each
+        /// <summary>The store is initialised at start, so the IAP button opens the panel; each
         /// pack row shows the store's title (up to a bracket), its price text and its coins.</summary>
         [Fact]
         public void PanelOpensOnceTheStoreIsReadyAndShowsEachPack()
@@ -39,7 +39,7 @@ namespace Fishing.Tests
             }
         }
 
-        /// <summary>Job 21: a tapped pack goes to the store, which answers unpaid: "Purchase Failed",
+        /// <summary>A tapped pack goes to the store, which answers unpaid: "Purchase Failed",
         /// no coins. Only the store's completion (called here) adds the pack's coins, shown and saved;
         /// a product the game does not sell fails.</summary>
         [Fact]

@@ -10,7 +10,7 @@ namespace Fishing.Tests
 {
     using Assets = FishingPlayer.Assets;
 
-    /// <summary>Jobs 22-31 (29: MapTests' forced return) on Sunny Isle's Harbour Pier (fights of 8-11
+    /// <summary>Fishing on Sunny Isle's Harbour Pier (fights of 8-11
     /// whole seconds, holds of 2-3.5 s, releases of 1-1.8 s, 15-20 health a second lost to wrong
     /// input), played from the main menu.</summary>
     public class FishingTests
@@ -76,7 +76,6 @@ namespace Fishing.Tests
             return said.ToString();
         }
 
-        /// <summary>Job 22.</summary>
         [Fact]
         public void ASpotOpensOnItsIslandsWaterWithTheEquippedGearAndTheirHealth()
         {
@@ -98,7 +97,7 @@ namespace Fishing.Tests
             Assert.Contains("HealthSlider [slider 155 of 0..155]", s.Show());
         }
 
-        /// <summary>Job 23; the score the stop gives shows in the catch's size (job 25).</summary>
+        /// <summary>The score the stop gives shows in the catch's size.</summary>
         [Fact]
         public void TheTapStopsTheBouncingMeterAndTheCastsEndStartsTheWait()
         {
@@ -124,7 +123,7 @@ namespace Fishing.Tests
             Assert.Equal(-3, Fight.GetFishFightPhase());
         }
 
-        /// <summary>Job 24: the bite, the fight music, the tutorial pausing the first fight only; the
+        /// <summary>The bite, the fight music, the tutorial pausing the first fight only; the
         /// phases take turns and only the wrong input costs health, at the spot's rate.</summary>
         [Fact]
         public void TheBiteStartsTheFightWhereOnlyTheWrongInputCostsHealth()
@@ -166,7 +165,6 @@ namespace Fishing.Tests
             Assert.False(Shown("FirstBiteTutorial") || Fight.GetIsPaused());
         }
 
-        /// <summary>Job 25.</summary>
         [Fact]
         public void ACatchShowsAFishOfTheSpotSizedByTheScoreThatIsInTheInventoryBackOnTheIsland()
         {
@@ -196,7 +194,6 @@ namespace Fishing.Tests
             Assert.Equal(weight + "Kg", Session.Text("FishOwnedAmount(Text)"));
         }
 
-        /// <summary>Job 26.</summary>
         [Fact]
         public void HealthRunningOutBreaksTheLineAndShowsTheBoot()
         {
@@ -212,7 +209,7 @@ namespace Fishing.Tests
             Assert.Empty(Session.Find<Inventory>("Inventory").fishInInventory);
         }
 
-        /// <summary>Job 27: nothing moves while paused; after the countdown the same phase goes on
+        /// <summary>Nothing moves while paused; after the countdown the same phase goes on
         /// and the catch comes when the fight's drawn time of seen fight is up; no pause on a result.</summary>
         [Fact]
         public void PauseHoldsTheFightAndResumeCountsDownThenGoesOnWhereItWas()
@@ -269,7 +266,6 @@ namespace Fishing.Tests
             Assert.False(Shown("PauseButton"));
         }
 
-        /// <summary>Job 28.</summary>
         [Fact]
         public void RetryCastsAgainAndBackReturnsToTheLevelMenu()
         {
@@ -294,7 +290,7 @@ namespace Fishing.Tests
             Assert.True(Shown("RetryButton") && Shown("BackButton"));
         }
 
-        /// <summary>Job 30: a break counts 1, a catch 2; the ad shows at 3. The catch after the
+        /// <summary>A break counts 1, a catch 2; the ad shows at 3. The catch after the
         /// boot shows its rarity again.</summary>
         [Fact]
         public void AnAdShowsOnceABreakAndACatchMakeThreePoints()
@@ -310,7 +306,6 @@ namespace Fishing.Tests
             Assert.True(Shown("FishFightResult/Rarity"));
         }
 
-        /// <summary>Job 31.</summary>
         [Fact]
         public void TheLevelShowsTheFrameRateAndScrollsItsBackground()
         {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Fishing.Tests
 {
-    /// <summary>Jobs 5-8 (world map, island, back, forced return) and 32 (3D local map).</summary>
+    /// <summary>The world map, an island, back, the forced return, and the 3D local map.</summary>
     public class MapTests
     {
         /// <summary>The map buttons shown: the island picture (world map) or the spot name with the
@@ -23,7 +23,7 @@ namespace Fishing.Tests
 
         static readonly string[] LicenceOnlyWorld = { "Sunny Isle (unlocked)", "Misty Isle (unlocked)", "Volcano Isle (locked)" };
 
-        /// <summary>Job 5: one button per island, open by its rule (none; the licence owned; the
+        /// <summary>One button per island, open by its rule (none; the licence owned; the
         /// second licence missing); a locked island does nothing when tapped, an open one opens.</summary>
         [Fact]
         public void WorldMapShowsEachIslandLockedOrOpenByItsRule()
@@ -37,7 +37,7 @@ namespace Fishing.Tests
             Assert.Equal(new[] { "Foggy Beach 1/1", "Misty Cliffs 0.34/0.34", "Sunken Wreck 0.34/0.34" }, MapButtons());
         }
 
-        /// <summary>Job 6: an island shows its spots by name, locked ones dimmed and inert, its shop
+        /// <summary>An island shows its spots by name, locked ones dimmed and inert, its shop
         /// and restaurant; the island tutorial shows on the first visit only, also after a restart.</summary>
         [Fact]
         public void IslandShowsSpotsShopRestaurantAndItsTutorialOnce()
@@ -62,7 +62,7 @@ namespace Fishing.Tests
             Assert.Null(Session.Pick("IslandTutorial"));
         }
 
-        /// <summary>Job 7: back from an island rebuilds the world map with the status worked out anew
+        /// <summary>Back from an island rebuilds the world map with the status worked out anew
         /// (a licence gained on the island opens Misty Isle); back again closes the map.</summary>
         [Fact]
         public void BackGoesFromIslandToRecomputedWorldMapThenToMainMenu()
@@ -81,7 +81,7 @@ namespace Fishing.Tests
             Assert.Empty(MapButtons());
         }
 
-        /// <summary>Job 8: a level's World map and Island buttons load MainMenu alone, opened at the
+        /// <summary>A level's World map and Island buttons load MainMenu alone, opened at the
         /// world map or at that island, the flags spent; the main-menu music is back.</summary>
         [Fact]
         public void ForcedReturnFromALevelOpensMainMenuAtThatMap()
@@ -105,7 +105,7 @@ namespace Fishing.Tests
             Assert.False(Session.Find<AudioSource>("WaitingForFishMusic").isPlaying, "the level's waiting track plays on in the main menu");
         }
 
-        /// <summary>Job 32: tapping a fishing zone turns the camera to the boat, takes it to the
+        /// <summary>Tapping a fishing zone turns the camera to the boat, takes it to the
         /// boat's camera mount and the mount's rotation, brings the boat (which stops short of the
         /// zone's point) to the edge point, turned as the zone's point, and the camera to the zone's
         /// level view.</summary>

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Fishing.Tests
 {
-    /// <summary>Jobs 1-4: the start and the main menu's settings.</summary>
+    /// <summary>The start and the main menu's settings.</summary>
     public class MenuTests
     {
         static Text[] CoinLabels()
@@ -18,7 +18,7 @@ namespace Fishing.Tests
 
         static bool Playing(string track) { return Session.Find<AudioSource>(track).isPlaying; }
 
-        /// <summary>Job 1: LaunchScene loads MainMenu and goes; the holders it made live on; the
+        /// <summary>LaunchScene loads MainMenu and goes; the holders it made live on; the
         /// main-menu music plays; the saved coins are on every coin label.</summary>
         [Fact]
         public void StartOpensTheMainMenuWithTheHoldersTheMusicAndTheCoins()
@@ -33,7 +33,7 @@ namespace Fishing.Tests
             Assert.All(CoinLabels(), label => Assert.Equal("1234", label.text));
         }
 
-        /// <summary>Job 2: music off shows the line and stops the track; on hides it and plays; each
+        /// <summary>Music off shows the line and stops the track; on hides it and plays; each
         /// setting comes back after a restart.</summary>
         [Fact]
         public void MusicOffAndOnStopsAndStartsTheTrackAndIsSaved()
@@ -57,7 +57,7 @@ namespace Fishing.Tests
             Assert.True(Playing("MainMenuMusic"));
         }
 
-        /// <summary>Job 3: vibration starts on; off shows the line and does not vibrate; on vibrates
+        /// <summary>Vibration starts on; off shows the line and does not vibrate; on vibrates
         /// once; each setting comes back after a restart.</summary>
         [Fact]
         public void VibrationOnVibratesOnceAndTheSettingIsSaved()
@@ -78,7 +78,7 @@ namespace Fishing.Tests
             Assert.Null(Session.Pick("VibrationButton/Line"));
         }
 
-        /// <summary>Rules of jobs 2, 3 and 6: a damaged music, vibration or tutorials file counts as
+        /// <summary>A damaged music, vibration or tutorials file counts as
         /// not saved: music plays, vibration is on, the island tutorial shows, and quitting mends the files.</summary>
         [Fact]
         public void DamagedSettingsFilesCountAsNotSaved()
@@ -94,7 +94,7 @@ namespace Fishing.Tests
             Assert.Contains("\"savedIsMusic\":true", File.ReadAllText(Path.Combine(s.DataPath, "music.dat")));
         }
 
-        /// <summary>Job 4: key R puts the coins back on labels that show something else.</summary>
+        /// <summary>Key R puts the coins back on labels that show something else.</summary>
         [Fact]
         public void KeyRRefreshesTheCoinLabels()
         {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Fishing.Tests
 {
-    /// <summary>Jobs 9-15: an island's shop and restaurant, from the main menu through the start program.</summary>
+    /// <summary>An island's shop and restaurant, from the main menu through the start program.</summary>
     public class ShopTests
     {
         static string Prompt(string child) { return Session.Text("ShopConfirmationScreen/" + child); }
@@ -60,7 +60,7 @@ namespace Fishing.Tests
             }
         }
 
-        /// <summary>Rules of job 10: an owned item opens no prompt; a too dear one says "Not enough
+        /// <summary>An owned item opens no prompt; a too dear one says "Not enough
         /// money", its Ok only closes it; coins and inventory stay as they were.</summary>
         [Fact]
         public void AnOwnedOrTooDearItemBuysNothing()
@@ -171,7 +171,7 @@ namespace Fishing.Tests
             Assert.Null(Session.Pick("RestaurantTutorial") ?? Session.Pick("RestaurantSellTutorial"));
         }
 
-        /// <summary>Rules of job 15: the sell dialog's amount steps by the chosen step (5 kg at first),
+        /// <summary>The sell dialog's amount steps by the chosen step (5 kg at first),
         /// never below 0, never past the weight owned; the price is amount times price a kg, rounded.</summary>
         [Fact]
         public void TheSellDialogStepsTheAmountWithinWhatIsOwnedAndPricesIt()

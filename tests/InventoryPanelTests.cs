@@ -3,8 +3,8 @@ using Xunit;
 
 namespace Fishing.Tests
 {
-    /// <summary>Jobs 16-19: the inventory panel, opened from the world map through the start program.</summary>
-    public class InventoryJobTests
+    /// <summary>The inventory panel, opened from the world map through the start program.</summary>
+    public class InventoryPanelTests
     {
         static string Prompt(string child) { return Session.Text("InventoryConfirmationScreen/" + child); }
 
