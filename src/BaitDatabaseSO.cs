@@ -24,7 +24,7 @@ public class BaitPerWorldMapLocalMap
     public List<Bait> bait = new List<Bait>();
 }
 
-[CreateAssetMenu(fileName = "BaitDatabaseSO", menuName = "ScriptableOjbects/BaitDatabaseSO", order = 7)]
+[CreateAssetMenu(fileName = "BaitDatabaseSO", menuName = "ScriptableObjects/BaitDatabaseSO", order = 7)]
 public class BaitDatabaseSO : ScriptableObject
 {    
     public List<BaitPerWorldMapLocalMap> baitPerWorldMapLocalMap = new List<BaitPerWorldMapLocalMap>();

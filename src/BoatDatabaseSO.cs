@@ -36,7 +36,7 @@ public class AllBoats
     }
 }
 
-[CreateAssetMenu(fileName = "BoatDatabaseSO", menuName = "ScriptableOjbects/BoatDatabaseSO", order = 8)]
+[CreateAssetMenu(fileName = "BoatDatabaseSO", menuName = "ScriptableObjects/BoatDatabaseSO", order = 8)]
 public class BoatDatabaseSO : ScriptableObject
 {
     public List<AllBoats> allBoatsData;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Holds every bobber grouped by world-map local map; each bobber keeps one price slot per shop, so
 /// the shop hooks below must run whenever the shop list changes.
 /// </summary>
-[CreateAssetMenu(fileName = "BobberDatabaseSO", menuName = "ScriptableOjbects/BobberDatabaseSO", order = 11)]
+[CreateAssetMenu(fileName = "BobberDatabaseSO", menuName = "ScriptableObjects/BobberDatabaseSO", order = 11)]
 public class BobberDatabaseSO : ScriptableObject
 {
     public List<BobberPerWorldMapLocalMap> bobberPerWorldMapLocalMap = new List<BobberPerWorldMapLocalMap>();

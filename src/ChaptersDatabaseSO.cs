@@ -85,7 +85,7 @@ public class AllMaps
 }
 
 [System.Serializable]
-[CreateAssetMenu(fileName = "ChaptersDatabaseSO", menuName = "ScriptableOjbects/ChaptersDatabaseSO", order = 4)]
+[CreateAssetMenu(fileName = "ChaptersDatabaseSO", menuName = "ScriptableObjects/ChaptersDatabaseSO", order = 4)]
 public class ChaptersDatabaseSO : ScriptableObject
 {
     public List<WorldMaps> worldMaps;

@@ -37,7 +37,7 @@ public class DifficultyPerWorldMapLocalMap
 /// Difficulty is looked up by world-map local map, then local map, with no world-map level; lists
 /// must follow the map order or spots get the wrong settings.
 /// </summary>
-[CreateAssetMenu(fileName = "DifficultyDatabaseSO", menuName = "ScriptableOjbects/DifficultyDatabaseSO", order = 13)]
+[CreateAssetMenu(fileName = "DifficultyDatabaseSO", menuName = "ScriptableObjects/DifficultyDatabaseSO", order = 13)]
 public class DifficultyDatabaseSO : ScriptableObject
 {
     public List<DifficultyPerWorldMapLocalMap> difficultyPerWorldMapLocalMap = new List<DifficultyPerWorldMapLocalMap>();

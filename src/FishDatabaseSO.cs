@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-[CreateAssetMenu(fileName = "FishDatabase", menuName = "ScriptableOjbects/FishDatabase", order = 1)]
+[CreateAssetMenu(fileName = "FishDatabase", menuName = "ScriptableObjects/FishDatabase", order = 1)]
 public class FishDatabaseSO : ScriptableObject
 {
     public ChaptersDatabaseSO chaptersDatabaseSO;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Asset holding every fishing license, grouped per world map local map, each with one price per
 /// shop.
 /// </summary>
-[CreateAssetMenu(fileName = "FishingLicenseDatabaseSO", menuName = "ScriptableOjbects/FishingLicenseDatabaseSO", order = 5)]
+[CreateAssetMenu(fileName = "FishingLicenseDatabaseSO", menuName = "ScriptableObjects/FishingLicenseDatabaseSO", order = 5)]
 public class FishingLicenseDatabaseSO : ScriptableObject
 {
     /// <summary>

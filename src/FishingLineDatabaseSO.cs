@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Asset holding every fishing line per world map local map, with stats and one price per shop.
 /// </summary>
-[CreateAssetMenu(fileName = "FishingLineDatabaseSO", menuName = "ScriptableOjbects/FishingLineDatabaseSO", order = 10)]
+[CreateAssetMenu(fileName = "FishingLineDatabaseSO", menuName = "ScriptableObjects/FishingLineDatabaseSO", order = 10)]
 public class FishingLineDatabaseSO : ScriptableObject
 {
     public List<FishingLinePerWorldMapLocalMap> fishingLinePerWorldMapLocalMap = new List<FishingLinePerWorldMapLocalMap>();

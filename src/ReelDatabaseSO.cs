@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Asset holding every reel per world map local map, with prefab, stats and one price per shop.
 /// </summary>
-[CreateAssetMenu(fileName = "ReelDatabaseSO", menuName = "ScriptableOjbects/ReelDatabaseSO", order = 9)]
+[CreateAssetMenu(fileName = "ReelDatabaseSO", menuName = "ScriptableObjects/ReelDatabaseSO", order = 9)]
 public class ReelDatabaseSO : ScriptableObject
 {
     public List<ReelPerWorldMapLocalMap> reelPerWorldMapLocalMap = new List<ReelPerWorldMapLocalMap>();

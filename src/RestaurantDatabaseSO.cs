@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Asset listing restaurants with the vendor portrait and greeting for each.
 /// </summary>
-[CreateAssetMenu(fileName = "RestaurantDatabaseSO", menuName = "ScriptableOjbects/RestaurantDatabaseSO", order = 12)]
+[CreateAssetMenu(fileName = "RestaurantDatabaseSO", menuName = "ScriptableObjects/RestaurantDatabaseSO", order = 12)]
 public class RestaurantDatabaseSO : ScriptableObject
 {
     public List<Restaurant> restaurants;

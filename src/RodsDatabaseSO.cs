@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Asset holding every rod per world map local map, with material, stats and one price per shop.
 /// </summary>
-[CreateAssetMenu(fileName = "RodsDatabaseSO", menuName = "ScriptableOjbects/RodsDatabaseSO", order = 6)]
+[CreateAssetMenu(fileName = "RodsDatabaseSO", menuName = "ScriptableObjects/RodsDatabaseSO", order = 6)]
 public class RodsDatabaseSO : ScriptableObject
 {
     public List<RodPerWorldMapLocalMap> rodPerWorldMapLocalMap = new List<RodPerWorldMapLocalMap>();

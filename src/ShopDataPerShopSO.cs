@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Single-shop variant holding one vendor's name, portrait and message directly.
 /// </summary>
-[CreateAssetMenu(fileName = "ShopDataPerShopSO", menuName = "ScriptableOjbects/ShopDataPerShopSO", order = 2)]
+[CreateAssetMenu(fileName = "ShopDataPerShopSO", menuName = "ScriptableObjects/ShopDataPerShopSO", order = 2)]
 public class ShopDataPerShopSO : ScriptableObject
 {
     public string shopName;

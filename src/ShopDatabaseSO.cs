@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Asset listing shops; a shop's index here is the shopIndex used by the item price lists.
 /// </summary>
-[CreateAssetMenu(fileName = "ShopDatabase", menuName = "ScriptableOjbects/ShopDatabase", order = 3)]
+[CreateAssetMenu(fileName = "ShopDatabase", menuName = "ScriptableObjects/ShopDatabase", order = 3)]
 public class ShopDatabaseSO : ScriptableObject
 {
     public List<Shop> shops;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Pools of random vendor lines for shops and restaurants.
 /// </summary>
-[CreateAssetMenu(fileName = "SpeechBubbleTextDatabaseSO", menuName = "ScriptableOjbects/SpeechBubbleTextDatabaseSO", order = 14)]
+[CreateAssetMenu(fileName = "SpeechBubbleTextDatabaseSO", menuName = "ScriptableObjects/SpeechBubbleTextDatabaseSO", order = 14)]
 public class SpeechBubbleTextDatabaseSO : ScriptableObject
 {
     public List<string> shopTexts;
